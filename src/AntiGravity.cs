@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class AntiGravity : MonoBehaviour {
+
+	private GameObject bike;
+	private GameObject bike1;
+	private GameObject bike2;
+	public int i;
+
+	// Use this for initialization
+	void Start () {
+		bike = GameObject.FindGameObjectWithTag("Bike");
+		bike1 = GameObject.FindGameObjectWithTag("Front");
+		bike2 = GameObject.FindGameObjectWithTag("Rear");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	/// <summary>
+	/// Integer i chooses the direction: 0 sets gravity scale to -1 on bike and both wheels, 1
+	/// restores 1; any other value does nothing.
+	/// </summary>
+	void OnCollisionEnter2D (Collision2D col){
+		if(col.gameObject.tag == "Front" || col.gameObject.tag == "Rear") {
+			if(i == 0){
+				bike.GetComponent<Rigidbody2D>().gravityScale = -1;
+				bike1.GetComponent<Rigidbody2D>().gravityScale = -1;
+				bike2.GetComponent<Rigidbody2D>().gravityScale = -1;
+			}
+
+			if(i == 1){
+				bike.GetComponent<Rigidbody2D>().gravityScale = 1;
+				bike1.GetComponent<Rigidbody2D>().gravityScale = 1;
+				bike2.GetComponent<Rigidbody2D>().gravityScale = 1;
+			}
+
+			// Only the collision path increments the stored GravityFlips count; the trigger path
+			// below changes gravity without counting.
+			PlayerPrefs.SetInt("GravityFlips", PlayerPrefs.GetInt("GravityFlips")+1);
+		}
+	}
+
+	/// <summary>
+	/// Same flip as the collision handler, for pads set up as triggers.
+	/// </summary>
+	void OnTriggerEnter2D (Collider2D col){
+		if(col.gameObject.tag == "Front" || col.gameObject.tag == "Rear") {
+			if(i == 0){
+				bike.GetComponent<Rigidbody2D>().gravityScale = -1;
+				bike1.GetComponent<Rigidbody2D>().gravityScale = -1;
+				bike2.GetComponent<Rigidbody2D>().gravityScale = -1;
+			}
+			
+			if(i == 1){
+				bike.GetComponent<Rigidbody2D>().gravityScale = 1;
+				bike1.GetComponent<Rigidbody2D>().gravityScale = 1;
+				bike2.GetComponent<Rigidbody2D>().gravityScale = 1;
+			}
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class AutoMove : MonoBehaviour {
+
+	public float speed;
+
+	private Vector2 startPos;
+
+	/// <summary>
+	/// Static, so a trigger anywhere in the level starts every AutoMove and a death resets them all.
+	/// </summary>
+	public static bool moving;
+	public static bool reset;
+
+	// Use this for initialization
+	void Start () {
+		startPos = transform.position;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(reset){
+			reset = false;
+			moving = false;
+			transform.position = startPos;
+		}
+
+		if(moving){
+			transform.Translate(Vector2.right * Time.deltaTime * speed);
+		}
+	}
+}

@@ -37,8 +37,7 @@ public class AntiGravity : MonoBehaviour {
 				bike2.GetComponent<Rigidbody2D>().gravityScale = 1;
 			}
 
-			// Only the collision path increments the stored GravityFlips count; the trigger path
-			// below changes gravity without counting.
+			// Both paths increment the stored GravityFlips count.
 			PlayerPrefs.SetInt("GravityFlips", PlayerPrefs.GetInt("GravityFlips")+1);
 		}
 	}
@@ -59,6 +58,8 @@ public class AntiGravity : MonoBehaviour {
 				bike1.GetComponent<Rigidbody2D>().gravityScale = 1;
 				bike2.GetComponent<Rigidbody2D>().gravityScale = 1;
 			}
+
+			PlayerPrefs.SetInt("GravityFlips", PlayerPrefs.GetInt("GravityFlips")+1);
 		}
 	}
 }

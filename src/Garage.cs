@@ -567,8 +567,7 @@ public class Garage : MonoBehaviour {
                     {
                         //We buy it
                         PlayerPrefs.SetInt("Money", cash - trailprice[trailc]);
-                        // Trail and flag purchases do not add to MoneySpent, unlike the other
-                        // categories.
+                        PlayerPrefs.SetInt("MoneySpent", PlayerPrefs.GetInt("MoneySpent") + trailprice[trailc]);
                         PlayerPrefs.SetInt("Trail" + trailc + "Owned", 1);
                         SelectTrail(trailc);
                     }
@@ -585,6 +584,7 @@ public class Garage : MonoBehaviour {
                     {
                         //We buy it
                         PlayerPrefs.SetInt("Money", cash - flagprice[flagc]);
+                        PlayerPrefs.SetInt("MoneySpent", PlayerPrefs.GetInt("MoneySpent") + flagprice[flagc]);
                         PlayerPrefs.SetInt("Flag" + flagc + "Owned", 1);
                         SelectFlag(flagc);
                     }

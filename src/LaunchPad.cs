@@ -27,14 +27,13 @@ public class LaunchPad : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The trigger path sets canShoot false only when toBike is set, so a wheel-only pad has no
-	/// cooldown here.
+	/// canShoot is cleared first, so the cooldown always applies.
 	/// </summary>
 	void OnTriggerEnter2D (Collider2D col){
 		if(canShoot){
+			canShoot = false;
 			// Several direction flags can be set at once, and their impulses add up.
 			if(toBike){
-				canShoot = false;
 				if(up){
 					bike.GetComponent<Rigidbody2D>().AddForce(Vector2.up * explForce, ForceMode2D.Impulse);
 				}

@@ -338,8 +338,7 @@ public class LevelSelection : MonoBehaviour {
         //saves
         PlayerPrefs.SetInt("Difficulty", i);
         // Case 0 is Normal, 1 Heroic, 2 Insane and 3 Legend; i must also be a valid index into
-        // diffIcons, bgColor and diffColor. Only case 3 sets "Legendary", and no case sets it back
-        // to 0.
+        // diffIcons, bgColor and diffColor. Only case 3 sets "Legendary"; the others clear it.
         switch (i)
         {
             case 0:
@@ -348,6 +347,7 @@ public class LevelSelection : MonoBehaviour {
                 diffText.text = "Normal";
                 PlayerPrefs.SetInt("Heroic", 0);
                 PlayerPrefs.SetInt("Insane", 0);
+                PlayerPrefs.SetInt("Legendary", 0);
                 break;
             case 1:
                 camText.text = "+ spinning camera";
@@ -355,6 +355,7 @@ public class LevelSelection : MonoBehaviour {
                 diffText.text = "Heroic";
                 PlayerPrefs.SetInt("Heroic", 1);
                 PlayerPrefs.SetInt("Insane", 0);
+                PlayerPrefs.SetInt("Legendary", 0);
                 break;
             case 2:
                 camText.text = "+ normal camera";
@@ -362,6 +363,7 @@ public class LevelSelection : MonoBehaviour {
                 diffText.text = "Insane";
                 PlayerPrefs.SetInt("Heroic", 0);
                 PlayerPrefs.SetInt("Insane", 1);
+                PlayerPrefs.SetInt("Legendary", 0);
                 break;
             case 3:
                 camText.text = "+ spinning camera";

@@ -62,9 +62,9 @@ public class SimpleControlVehicle : MonoBehaviour
 	}
 	void GetSound(){
 		string selectedMotorSound = PlayerPrefs.GetString("MotorSound");
-		// A missing "Motor" key reads as 0 and loads "Motor"; any value outside 0 to 2 keeps the
-		// inspector clip.
-		switch (PlayerPrefs.GetInt("Motor")){
+		// The garage saves the equipped engine under "Engine"; a missing key reads as 0 and loads
+		// "Motor", and any value outside 0 to 2 keeps the inspector clip.
+		switch (PlayerPrefs.GetInt("Engine")){
 			case 0: engineSound = Resources.Load("Motor") as AudioClip;
 			break;
 			case 1: engineSound = Resources.Load("Laughter") as AudioClip;

@@ -13,6 +13,7 @@ public class Snowing : MonoBehaviour
 	{
 		startPos = transform.localPosition;
 		GetComponent<Renderer>().sharedMaterial.GetTextureOffset("_MainTex");
+		StartCoroutine(Switchin());
 	}
 	
 	// Update is called once per frame
@@ -26,6 +27,7 @@ public class Snowing : MonoBehaviour
 
 		// Changing sharedMaterial affects every renderer that uses this material.
 		GetComponent<Renderer>().sharedMaterial.SetTextureOffset("_MainTex",offset);
+		XMOV();
 	}
 
 	/// <summary>

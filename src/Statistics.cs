@@ -61,9 +61,8 @@ public class Statistics : MonoBehaviour
 
 	void GetMedals()
 	{
-		// Levels 1 to 8 of five worlds give 40 keys per stat, while the labels below show a total
-		// of 45.
-		for (int i = 1; i < 9; i++) 
+		// Levels 1 to 9 of five worlds give the 45 keys per stat that the labels below show.
+		for (int i = 1; i <= 9; i++) 
 				{
 						// Completed, Secret and the difficulty keys are added as they are stored,
 						// so each is expected to be 0 or 1.

@@ -8,14 +8,6 @@ public class LevelTests {
 		return GameObject.FindWithTag(tag);
 	}
 
-	static Rigidbody2D Body (string tag) {
-		return Tagged(tag).GetComponent<Rigidbody2D>();
-	}
-
-	static string Label (string name) {
-		return GameObject.Find(name).GetComponent<Text>().text;
-	}
-
 	static void Hit (GameObject part, GameObject other) {
 		part.SendMessage("OnCollisionEnter2D", new Collision2D(other));
 	}
@@ -34,14 +26,14 @@ public class LevelTests {
 
 		controls.Gas(1);
 		Host.Run(0.2f);
-		Assert.True(Body("Rear").angularVelocity > 0);
-		Assert.Equal(0, Body("Front").angularVelocity);
+		Assert.True(Scene.Body("Rear").angularVelocity > 0);
+		Assert.Equal(0, Scene.Body("Front").angularVelocity);
 		Assert.True(bike.GetComponent<AudioSource>().pitch > 1.1f);
 
 		controls.Break(-1);
 		Host.Run(0.1f);
-		Assert.True(Body("Rear").angularVelocity < 0);
-		Assert.True(Body("Front").angularVelocity < 0);
+		Assert.True(Scene.Body("Rear").angularVelocity < 0);
+		Assert.True(Scene.Body("Front").angularVelocity < 0);
 
 		controls.Gas(0);
 		controls.Tilt(1);
@@ -106,14 +98,14 @@ public class LevelTests {
 		GameObject doomed = Host.Add<OnColDeath>("Doomed").gameObject;
 		Host.Run(0.04f);
 		Assert.Equal(-5, bike.transform.position.x);
-		Assert.Equal("0 / 2", Label("Coin label"));
+		Assert.Equal("0 / 2", Scene.Label("Coin label"));
 
 		GameObject[] coins = GameObject.FindGameObjectsWithTag("Coin");
 		Host.Touch(rider, coins[0]);
 		Host.Touch(rider, checkpoint);
 		Host.Touch(Tagged("Front"), coins[1]);
 		Host.Run(0.04f);
-		Assert.Equal("2 / 2", Label("Coin label"));
+		Assert.Equal("2 / 2", Scene.Label("Coin label"));
 		Assert.False(coins[0]);
 		Assert.Null(checkpoint.GetComponent<SpriteRenderer>().sprite);
 		Host.Touch(rider, checkpoint);
@@ -167,7 +159,7 @@ public class LevelTests {
 		Hit(rider, GameObject.Find("Ground"));
 		Assert.Equal(20, bike.transform.position.x);
 		Assert.Equal(1, System.Math.Abs(bike.transform.rotation.z), 3);
-		Assert.Equal(-3, Body("Bike").gravityScale + Body("Front").gravityScale + Body("Rear").gravityScale);
+		Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
 	}
 
 	[Fact]
@@ -177,11 +169,11 @@ public class LevelTests {
 		GameObject water = Host.Add<CircleCollider2D>("Water", "Triggeri").gameObject;
 		water.AddComponent<Underwater>();
 		Host.Run(0.04f);
-		Assert.Equal("0 Deaths", Label("Death label"));
+		Assert.Equal("0 Deaths", Scene.Label("Death label"));
 		Assert.Equal(5, MedalCoins.medalCounter);
 		Engine.Frame(65);
 		Engine.Frame(0.02f);
-		Assert.Equal("01:05", Label("Clock"));
+		Assert.Equal("01:05", Scene.Label("Clock"));
 
 		Host.Touch(Tagged("Rider"), water);
 		float before = Timer.time;
@@ -189,10 +181,10 @@ public class LevelTests {
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.Equal(1, Timer.time - before, 2);
 		Assert.Equal(1, PlayerPrefs.GetInt("Swimming"));
-		Body("Bike").velocity = new Vector2(8, 4);
+		Scene.Body("Bike").velocity = new Vector2(8, 4);
 		water.SendMessage("OnTriggerExit2D", Tagged("Rider").GetComponent<Collider2D>());
 		Assert.Equal(1, Time.timeScale);
-		Assert.Equal(2, Body("Bike").velocity.x);
+		Assert.Equal(2, Scene.Body("Bike").velocity.x);
 		Assert.Equal(1, Timer.counter);
 	}
 
@@ -228,7 +220,7 @@ public class LevelTests {
 		}
 		Host.Touch(Tagged("Front"), Tagged("Goal"));
 		Host.Run(0.04f);
-		Assert.Equal("Green Lands  Level 1 2/2 COINS 5x 20 +10", Label("End world") + " " + Label("End level") + " " + Label("End coins") + " " + Label("End medal") + " " + Label("End cash") + " " + Label("End bonus"));
+		Assert.Equal("Green Lands  Level 1 2/2 COINS 5x 20 +10", Scene.Label("End world") + " " + Scene.Label("End level") + " " + Scene.Label("End coins") + " " + Scene.Label("End medal") + " " + Scene.Label("End cash") + " " + Scene.Label("End bonus"));
 		Assert.Equal(25, PlayerPrefs.GetInt("Money"));
 		Assert.Equal(20, PlayerPrefs.GetInt("MoneyCollected"));
 		Assert.Equal(5, PlayerPrefs.GetInt("Green Lands 1 Medal"));
@@ -239,7 +231,7 @@ public class LevelTests {
 			Assert.Equal(1, PlayerPrefs.GetInt(key));
 		}
 		Assert.Equal(0, Tagged("GOMenu").transform.position.y);
-		Assert.True(Body("Bike").isKinematic);
+		Assert.True(Scene.Body("Bike").isKinematic);
 		float time = Timer.time;
 		Host.Run(0.1f);
 		Assert.Equal(time, Timer.time);
@@ -265,7 +257,7 @@ public class LevelTests {
 		Host.Touch(rider, coins[0]);
 		Host.Touch(rider, Tagged("Goal"));
 		Host.Run(0.04f);
-		Assert.Equal("0 5", Label("End bonus") + " " + Label("End cash"));
+		Assert.Equal("0 5", Scene.Label("End bonus") + " " + Scene.Label("End cash"));
 
 		Host.Touch(rider, coins[1]);
 		string[] worlds = { "Green Lands ", "Sandstorm ", "Space Station ", "Orange Mountains ", "Winterspring ", "Downtown " };
@@ -274,7 +266,7 @@ public class LevelTests {
 			PlayerPrefs.SetString("WorldName", worlds[i]);
 			Host.Touch(rider, Tagged("Goal"));
 			Host.Run(0.04f);
-			Assert.Equal("+" + bonus[i] + " " + (10 + bonus[i]), Label("End bonus") + " " + Label("End cash"));
+			Assert.Equal("+" + bonus[i] + " " + (10 + bonus[i]), Scene.Label("End bonus") + " " + Scene.Label("End cash"));
 		}
 	}
 }

@@ -8,10 +8,6 @@ public class MechanicsTests {
 		return GameObject.FindWithTag(tag).GetComponent<Collider2D>();
 	}
 
-	static Rigidbody2D Body (string tag) {
-		return GameObject.FindWithTag(tag).GetComponent<Rigidbody2D>();
-	}
-
 	static void Contact (Component target, string message, string tag) {
 		target.gameObject.SendMessage(message, message.StartsWith("OnCollision") ? (object)new Collision2D(GameObject.FindWithTag(tag)) : Part(tag));
 	}
@@ -39,28 +35,28 @@ public class MechanicsTests {
 
 		Contact(beam, "OnTriggerStay2D", "Rider");
 		Contact(speed, "OnCollisionStay2D", "Rear");
-		Assert.Equal(1, Body("Bike").velocity.y, 3);
-		Assert.Equal(2, Body("Bike").velocity.x, 3);
+		Assert.Equal(1, Scene.Body("Bike").velocity.y, 3);
+		Assert.Equal(2, Scene.Body("Bike").velocity.x, 3);
 
 		Contact(flip, "OnTriggerEnter2D", "Front");
-		Assert.Equal(-3, Body("Bike").gravityScale + Body("Front").gravityScale + Body("Rear").gravityScale);
+		Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
 		flip.i = 1;
 		Contact(flip, "OnCollisionEnter2D", "Rear");
-		Assert.Equal(3, Body("Bike").gravityScale + Body("Front").gravityScale + Body("Rear").gravityScale);
+		Assert.Equal(3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
 		Assert.Equal(2, PlayerPrefs.GetInt("GravityFlips"));
 
 		Contact(heavy, "OnTriggerEnter2D", "Rider");
-		Assert.Equal(3, Body("Bike").gravityScale);
+		Assert.Equal(3, Scene.Body("Bike").gravityScale);
 		Contact(heavy, "OnTriggerExit2D", "Rider");
-		Assert.Equal(1, Body("Bike").gravityScale);
+		Assert.Equal(1, Scene.Body("Bike").gravityScale);
 
 		Contact(launch, "OnTriggerEnter2D", "Rear");
 		Contact(launch, "OnTriggerEnter2D", "Front");
-		Assert.Equal(100, Body("Rear").velocity.y, 3);
-		Assert.Equal(0, Body("Front").velocity.y);
+		Assert.Equal(100, Scene.Body("Rear").velocity.y, 3);
+		Assert.Equal(0, Scene.Body("Front").velocity.y);
 		Host.Run(1.02f);
 		Contact(launch, "OnTriggerEnter2D", "Front");
-		Assert.Equal(100, Body("Front").velocity.y, 3);
+		Assert.Equal(100, Scene.Body("Front").velocity.y, 3);
 
 		Contact(teleport, "OnTriggerEnter2D", "Rider");
 		Assert.Equal(50, GameObject.FindWithTag("Bike").transform.position.x);

@@ -4,10 +4,6 @@ using Xunit;
 
 public class MenuTests {
 
-	static string Label (string name) {
-		return GameObject.Find(name).GetComponent<Text>().text;
-	}
-
 	[Fact]
 	public void FirstStartSavesTheStarterItemsOnceThenLoadsTheMenu () {
 		Scene.Load("Splash");
@@ -207,7 +203,7 @@ public class MenuTests {
 		Assert.False(g.yesno.active);
 		Assert.Equal(50, PlayerPrefs.GetInt("Money"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Bike1Owned"));
-		Assert.Equal("Money Spent: 100", Label("Text1"));
+		Assert.Equal("Money Spent: 100", Scene.Label("Text1"));
 		Assert.Equal("Equip", g.betext.text);
 		g.RequestBuyEquip();
 		Assert.Equal("Equipped", g.betext.text);
@@ -259,15 +255,15 @@ public class MenuTests {
 		PlayerPrefs.SetInt("Space Station 9 Legendary", 1);
 		PlayerPrefs.SetInt("Green Lands 1 Medal", 2);
 		Host.Run(0.02f);
-		Assert.Equal("Most Money Owned: 700", Label("Text2"));
-		Assert.Equal("Time Played: 01:02:00", Label("Text9"));
-		Assert.Equal("Deaths: 12", Label("Text10"));
-		Assert.Equal("Levels Completed: 1/45", Label("Text20"));
-		Assert.Equal("Loser Medals: 2/45", Label("Text21"));
-		Assert.Equal("Bronze Medals: 2/45", Label("Text22"));
-		Assert.Equal("Gold Medals: 1/45", Label("Text24"));
-		Assert.Equal("Platinum Medals: 0/45", Label("Text25"));
-		Assert.Equal("Legendary Medals: 1/45", Label("Text28"));
-		Assert.Equal("Secrets Found: 1/45", Label("Text29"));
+		Assert.Equal("Most Money Owned: 700", Scene.Label("Text2"));
+		Assert.Equal("Time Played: 01:02:00", Scene.Label("Text9"));
+		Assert.Equal("Deaths: 12", Scene.Label("Text10"));
+		Assert.Equal("Levels Completed: 1/45", Scene.Label("Text20"));
+		Assert.Equal("Loser Medals: 2/45", Scene.Label("Text21"));
+		Assert.Equal("Bronze Medals: 2/45", Scene.Label("Text22"));
+		Assert.Equal("Gold Medals: 1/45", Scene.Label("Text24"));
+		Assert.Equal("Platinum Medals: 0/45", Scene.Label("Text25"));
+		Assert.Equal("Legendary Medals: 1/45", Scene.Label("Text28"));
+		Assert.Equal("Secrets Found: 1/45", Scene.Label("Text29"));
 	}
 }

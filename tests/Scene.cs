@@ -19,6 +19,14 @@ static class Scene {
 		WheelCollision.norot = false;
 	}
 
+	public static string Label (string name) {
+		return GameObject.Find(name).GetComponent<Text>().text;
+	}
+
+	public static Rigidbody2D Body (string tag) {
+		return GameObject.FindWithTag(tag).GetComponent<Rigidbody2D>();
+	}
+
 	public static T[] Many<T> (int n) where T : Component, new() {
 		T[] all = new T[n];
 		for (int i = 0; i < n; i++) {

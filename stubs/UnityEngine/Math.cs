@@ -18,7 +18,6 @@ namespace UnityEngine {
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator - (Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator * (float d, Vector2 a) { return a * d; }
 		public static Vector2 operator / (Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3(v.x, v.y, 0); }
@@ -53,7 +52,6 @@ namespace UnityEngine {
 		public static Vector3 operator - (Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
-		public static Vector3 operator / (Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
 		// A critically damped spring toward target over about smoothTime seconds.
 		public static Vector3 SmoothDamp (Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime) {

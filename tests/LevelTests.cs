@@ -30,17 +30,33 @@ public class LevelTests {
 		Assert.Equal(0, Scene.Body("Front").angularVelocity);
 		Assert.True(bike.GetComponent<AudioSource>().pitch > 1.1f);
 
+		controls.Gas(0);
+		Host.Run(0.04f);
+		Assert.Equal(-0.001f, Scene.Body("Rear").angularVelocity, 4);
+
 		controls.Break(-1);
 		Host.Run(0.1f);
-		Assert.True(Scene.Body("Rear").angularVelocity < 0);
+		Assert.True(Scene.Body("Rear").angularVelocity < -0.1f);
 		Assert.True(Scene.Body("Front").angularVelocity < 0);
 
-		controls.Gas(0);
+		controls.Break(0);
 		controls.Tilt(1);
+		Host.Run(0.2f);
+		float spin = Scene.Body("Bike").angularVelocity;
+		Assert.True(spin < 0);
+		controls.Tilt(-1);
+		Host.Run(0.2f);
+		Assert.True(Scene.Body("Bike").angularVelocity > spin);
+		spin = Scene.Body("Bike").angularVelocity;
+		controls.Tilt(0);
 		Host.Run(1f);
-		Assert.True(bike.GetComponent<Rigidbody2D>().angularVelocity < 0);
+		Assert.Equal(spin, Scene.Body("Bike").angularVelocity);
 		Assert.Equal(1f, bike.GetComponent<AudioSource>().pitch, 0.05f);
 		Assert.True(PlayerPrefs.GetFloat("TimePlayed") >= 1);
+		WheelJoint2D joint = bike.GetComponent<WheelJoint2D>();
+		Assert.Same(Scene.Body("Front"), joint.connectedBody);
+		Assert.Equal(110, joint.suspension.angle);
+		Assert.Equal(0.7f, joint.suspension.dampingRatio);
 	}
 
 	[Fact]
@@ -108,7 +124,7 @@ public class LevelTests {
 		Assert.Equal("2 / 2", Scene.Label("Coin label"));
 		Assert.False(coins[0]);
 		Assert.Null(checkpoint.GetComponent<SpriteRenderer>().sprite);
-		Host.Touch(rider, checkpoint);
+		Host.Touch(Tagged("Front"), checkpoint);
 		Assert.Same(checkpoint.GetComponent<Checkpoint>().toggled, checkpoint.GetComponent<SpriteRenderer>().sprite);
 		Host.Run(0.04f);
 
@@ -116,9 +132,13 @@ public class LevelTests {
 		Assert.False(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
 		trap.rock.position = new Vector3(0, -3);
 		bike.transform.position = new Vector3(25, 4);
+		bike.transform.rotation = Quaternion.AngleAxis(90, Vector3.forward);
+		Scene.Body("Rear").gravityScale = -1;
 		bike.GetComponent<Rigidbody2D>().velocity = new Vector2(3, 3);
 		Hit(Tagged("Front"), Tagged("Death"));
 		Assert.Equal(20, bike.transform.position.x);
+		Assert.Equal(1, bike.transform.rotation.w);
+		Assert.Equal(1, Scene.Body("Rear").gravityScale);
 		Assert.Equal(0, bike.GetComponent<Rigidbody2D>().velocity.x);
 		Assert.True(bike.GetComponent<Rigidbody2D>().isKinematic);
 		Host.Run(0.52f);
@@ -127,12 +147,16 @@ public class LevelTests {
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalDeaths") * PlayerPrefs.GetInt("Green Lands 1Deaths"));
 		Assert.True(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(0, trap.rock.position.y);
+		Hit(trap.gameObject, Tagged("Rear"));
+		Assert.False(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
 
 		Host.Add<LastCheckpoint>("Restart button");
 		Host.Run(0.02f);
 		GameObject.Find("Restart button").GetComponent<LastCheckpoint>().Death();
 		Host.Run(0.52f);
 		Assert.Equal(2, PlayerPrefs.GetInt("TotalDeaths"));
+		doomed.SendMessage("OnTriggerEnter2D", Tagged("Front").GetComponent<Collider2D>());
+		Assert.True(doomed);
 		Hit(doomed, Tagged("Death"));
 		Assert.False(doomed);
 	}
@@ -146,9 +170,12 @@ public class LevelTests {
 		checkpoint.GetComponent<Checkpoint>().revertRot = true;
 		Host.Run(0.04f);
 		bike.transform.position = new Vector3(10, 3);
+		bike.transform.rotation = Quaternion.AngleAxis(90, Vector3.forward);
+		Scene.Body("Bike").gravityScale = -1;
 		Hit(rider, GameObject.Find("Ground"));
 		Assert.Equal(-5, bike.transform.position.x);
 		Assert.Equal(1, bike.transform.rotation.w);
+		Assert.Equal(1, Scene.Body("Bike").gravityScale);
 		Host.Run(0.52f);
 
 		foreach (GameObject coin in GameObject.FindGameObjectsWithTag("Coin")) {
@@ -156,10 +183,16 @@ public class LevelTests {
 		}
 		Host.Touch(rider, checkpoint);
 		Host.Run(0.04f);
-		Hit(rider, GameObject.Find("Ground"));
-		Assert.Equal(20, bike.transform.position.x);
-		Assert.Equal(1, System.Math.Abs(bike.transform.rotation.z), 3);
-		Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
+		foreach (GameObject part in new[] { rider, Tagged("Front") }) {
+			bike.transform.rotation = Quaternion.identity;
+			Scene.Body("Bike").gravityScale = 1;
+			Host.Touch(part, Tagged("Death"));
+			Assert.Equal(20, bike.transform.position.x);
+			Assert.Equal(1, System.Math.Abs(bike.transform.rotation.z), 3);
+			Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
+			Host.Run(0.52f);
+		}
+		Assert.Equal(3, MedalCoins.deathCount);
 	}
 
 	[Fact]
@@ -211,7 +244,7 @@ public class LevelTests {
 		Scene.Load("Green Lands 1");
 		PlayerPrefs.SetString("WorldName", "Green Lands ");
 		PlayerPrefs.SetInt("LevelNro", 1);
-		PlayerPrefs.SetInt("Legendary", 1);
+		PlayerPrefs.SetInt("Heroic", 1);
 		PlayerPrefs.SetInt("Money", 5);
 		Host.Level();
 		Host.Run(0.1f);
@@ -227,16 +260,19 @@ public class LevelTests {
 		Assert.Equal(5, PlayerPrefs.GetInt("Green Lands 1"));
 		Assert.Equal(Timer.time, PlayerPrefs.GetFloat("Green Lands 1 Time"));
 		Assert.True(Timer.time > 0.05f);
-		foreach (string key in new[] { "Green Lands 1 Completed", "Green Lands 2 Unlocked", "Green Lands 1 Heroic", "Green Lands 1 Insane", "Green Lands 1 Legendary" }) {
+		foreach (string key in new[] { "Green Lands 1 Completed", "Green Lands 2 Unlocked", "Green Lands 1 Heroic" }) {
 			Assert.Equal(1, PlayerPrefs.GetInt(key));
 		}
+		Assert.Equal(0, PlayerPrefs.GetInt("Green Lands 1 Insane") + PlayerPrefs.GetInt("Green Lands 1 Legendary"));
+		GameOver end = GameObject.Find("GameOver").GetComponent<GameOver>();
+		Assert.Same(end.bgs[0], end.bgImg.sprite);
+		Assert.True(end.nextButton.active);
 		Assert.Equal(0, Tagged("GOMenu").transform.position.y);
 		Assert.True(Scene.Body("Bike").isKinematic);
 		float time = Timer.time;
 		Host.Run(0.1f);
 		Assert.Equal(time, Timer.time);
 
-		GameOver end = GameObject.Find("GameOver").GetComponent<GameOver>();
 		end.Retry();
 		Assert.Equal("Green Lands 1", Application.loadedLevelName);
 		Assert.False(end);
@@ -248,7 +284,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void BonusNeedsEveryCoinAndDependsOnTheWorld () {
+	public void RepeatFinishesKeepTheBestTimeAndTheBonusNeedsEveryCoin () {
 		Scene.Load("Green Lands 1");
 		Host.Level();
 		Host.Run(0.1f);
@@ -258,6 +294,7 @@ public class LevelTests {
 		Host.Touch(rider, Tagged("Goal"));
 		Host.Run(0.04f);
 		Assert.Equal("0 5", Scene.Label("End bonus") + " " + Scene.Label("End cash"));
+		float best = PlayerPrefs.GetFloat("Green Lands 1 Time");
 
 		Host.Touch(rider, coins[1]);
 		string[] worlds = { "Green Lands ", "Sandstorm ", "Space Station ", "Orange Mountains ", "Winterspring ", "Downtown " };
@@ -268,5 +305,7 @@ public class LevelTests {
 			Host.Run(0.04f);
 			Assert.Equal("+" + bonus[i] + " " + (10 + bonus[i]), Scene.Label("End bonus") + " " + Scene.Label("End cash"));
 		}
+		Assert.Equal(best, PlayerPrefs.GetFloat("Green Lands 1 Time"));
+		Assert.True(best < Timer.time);
 	}
 }

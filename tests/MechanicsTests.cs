@@ -37,13 +37,18 @@ public class MechanicsTests {
 		Contact(speed, "OnCollisionStay2D", "Rear");
 		Assert.Equal(1, Scene.Body("Bike").velocity.y, 3);
 		Assert.Equal(2, Scene.Body("Bike").velocity.x, 3);
+		Contact(speed, "OnTriggerStay2D", "Rear");
+		Assert.Equal(4, Scene.Body("Bike").velocity.x, 3);
 
 		Contact(flip, "OnTriggerEnter2D", "Front");
 		Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
 		flip.i = 1;
 		Contact(flip, "OnCollisionEnter2D", "Rear");
 		Assert.Equal(3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
-		Assert.Equal(2, PlayerPrefs.GetInt("GravityFlips"));
+		flip.i = 0;
+		Contact(flip, "OnCollisionEnter2D", "Front");
+		Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
+		Assert.Equal(3, PlayerPrefs.GetInt("GravityFlips"));
 
 		Contact(heavy, "OnTriggerEnter2D", "Rider");
 		Assert.Equal(3, Scene.Body("Bike").gravityScale);
@@ -106,10 +111,14 @@ public class MechanicsTests {
 		Scene.Load("Space Station 7");
 		Host.Bike();
 		Backnfort platform = Host.Add<Backnfort>("Platform");
-		platform.updown = true;
+		platform.updown = platform.leftright = true;
 		platform.amount = 1;
 		platform.speed = 2;
 		platform.delay = 0.5f;
+		Backnfort slow = Host.Add<Backnfort>("Slow platform");
+		slow.leftright = true;
+		slow.amount = 100;
+		slow.speed = 2;
 		Spaceship ship = Host.Add<Spaceship>("Ship");
 		ship.speed = 4;
 		ship.range = 3;
@@ -121,15 +130,21 @@ public class MechanicsTests {
 		Host.Run(0.4f);
 		Assert.Equal(0, platform.transform.position.y);
 		Assert.Equal(1.6f, ship.transform.position.x, 1);
+		Assert.Equal(0, ship.transform.position.y);
 		Assert.True(mill.transform.rotation.z > 0 && saw.transform.rotation.z < 0);
 
 		Contact(rocket, "OnCollisionEnter2D", "Front");
 		Host.Run(0.6f);
-		Assert.True(platform.transform.position.y > 0.15f);
+		Assert.True(platform.transform.position.y > 0.15f && platform.transform.position.x > 0.15f);
 		Assert.True(ship.transform.position.x < 1.5f);
 		Assert.Equal(0.6f, rocket.transform.position.y, 1);
 		Host.Run(1f);
 		Assert.True(platform.transform.position.y < -0.5f && platform.transform.position.y > -1.1f);
+		Assert.True(platform.transform.position.x < -0.5f && platform.transform.position.x > -1.1f);
+		float x = slow.transform.position.x;
+		Time.timeScale = 0.5f;
+		Host.Run(1f);
+		Assert.Equal(x + 2, slow.transform.position.x, 1);
 	}
 
 	[Fact]
@@ -139,25 +154,25 @@ public class MechanicsTests {
 		CityElevator elevator = Host.Add<CityElevator>("Elevator");
 		elevator.elevator = elevator.transform;
 		elevator.speed = 2;
-		Transform[] stops = System.Array.ConvertAll(Host.Objects(2), o => o.transform);
-		stops[1].position = new Vector3(0, 2);
+		Transform[] stops = System.Array.ConvertAll(Host.Objects(3), o => o.transform);
 		typeof(CityElevator).GetField("stops", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(elevator, stops);
 		CityElevatorButtons button = Host.Add<CityElevatorButtons>("Button");
-		button.counter = 1;
 		button.toggled = new Sprite();
 		button.gameObject.AddComponent<SpriteRenderer>();
 		Host.Run(0.02f);
 
-		Contact(button, "OnTriggerEnter2D", "Rider");
+		for (int stop = 0; stop < 3; stop++) {
+			stops[stop].position = new Vector3(0, stop + 1);
+			button.counter = stop;
+			Contact(button, "OnTriggerEnter2D", "Rider");
+			Contact(elevator, "OnCollisionEnter2D", "Front");
+			Contact(elevator, "OnCollisionStay2D", "Front");
+			Host.Run(0.7f);
+			Assert.Equal(stop + 1, elevator.transform.position.y, 1);
+			Assert.False(CityElevator.moving);
+		}
 		Assert.Same(button.toggled, button.GetComponent<SpriteRenderer>().sprite);
-		Contact(elevator, "OnCollisionEnter2D", "Front");
-		Host.Run(0.5f);
-		Assert.Equal(1, elevator.transform.position.y, 1);
-		Contact(elevator, "OnCollisionStay2D", "Rear");
 		Assert.True(bike.transform.position.y > 0);
-		Host.Run(1f);
-		Assert.Equal(2, elevator.transform.position.y, 1);
-		Assert.False(CityElevator.moving);
 
 		CityElevator.i = 1;
 		Host.Run(0.02f);

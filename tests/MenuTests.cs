@@ -81,6 +81,7 @@ public class MenuTests {
 		PlayerPrefs.SetInt("Green Lands 2Deaths", 3);
 		PlayerPrefs.SetInt("Green Lands 2 Medal", 4);
 		PlayerPrefs.SetInt("Green Lands 2 Heroic", 1);
+		PlayerPrefs.SetInt("Green Lands 2 Legendary", 1);
 		Host.Run(0.02f);
 		Assert.Equal("Green Lands ", ls.worldTexts[0].text);
 		Assert.False(ls.worldLock.active);
@@ -88,6 +89,7 @@ public class MenuTests {
 		Assert.Same(ls.medals[4], ls.medal[1].sprite);
 		Assert.Same(ls.extramedals[1], ls.hcmedal[1].sprite);
 		Assert.Same(ls.extramedals[0], ls.insmedal[1].sprite);
+		Assert.Same(ls.extramedals[3], ls.legemedal[1].sprite);
 		Assert.False(ls.levelLocks[1].active);
 		Assert.Equal("00:00 Not Found", ls.times[0].text + " " + ls.secrets[0].text);
 		Assert.Equal("-", ls.times[2].text);
@@ -181,66 +183,71 @@ public class MenuTests {
 		Assert.False(ls);
 	}
 
+	static string Shop (Garage g) {
+		return g.prodtext.text + " " + g.betext.text + " " + g.potext.text;
+	}
+
 	[Fact]
-	public void GaragePreviewsBuysAndEquips () {
+	public void GaragePreviewsBuysAndEquipsInEveryTab () {
 		Scene.Menu();
-		PlayerPrefs.SetInt("Money", 150);
+		string[] keys = { "Bike", "Outfit", "Wheel", "Trail", "Flag", "Engine" };
+		foreach (string key in keys) {
+			PlayerPrefs.SetInt(key + "0Owned", 1);
+		}
+		PlayerPrefs.SetInt("Money", 650);
 		Host.Run(0.02f);
 		Garage g = GameObject.Find("Garage").GetComponent<Garage>();
-		g.SwitchMenu(0);
-		Host.Run(0.4f);
-		Assert.True(g.bars[0].active);
-		Assert.False(g.bars[1].active);
-		Assert.Equal(Color.green.r, g.menuImages[0].color.r);
-		Assert.Equal(340, g.storeBar.transform.localPosition.y, 1);
-
-		g.SelectBike(1);
+		System.Action<int>[] select = { g.SelectBike, g.SelectOutfit, g.SelectWheels, g.SelectTrail, g.SelectFlag, g.SelectEngine };
+		for (int tab = 0; tab < 6; tab++) {
+			g.SwitchMenu(tab);
+			Assert.Equal(tab == 0, g.bars[tab].active);
+			Host.Run(0.7f);
+			Assert.True(g.bars[tab].active);
+			Assert.Equal(Color.green.r, g.menuImages[tab].color.r);
+			Assert.Equal(340, g.storeBar.transform.localPosition.y, 1);
+			Assert.Equal("First Equipped Owned", Shop(g));
+			select[tab](1);
+			Assert.Equal("Second Buy 100", Shop(g));
+			g.RequestBuyEquip();
+			Assert.True(g.yesno.active);
+			g.Buy();
+			Assert.False(g.yesno.active);
+			Assert.Equal(1, PlayerPrefs.GetInt(keys[tab] + "1Owned"));
+			Assert.Equal("Equip", g.betext.text);
+			g.RequestBuyEquip();
+			Assert.Equal("Equipped", g.betext.text);
+			select[tab](0);
+			Assert.Equal("First Equip Owned", Shop(g));
+			select[tab](1);
+			Assert.Equal("Equipped", g.betext.text);
+			select[tab](2);
+			g.Buy();
+			Assert.True(g.notenaf.active);
+			Host.Run(1.1f);
+			Assert.False(g.notenaf.active);
+		}
+		Assert.Equal(50, PlayerPrefs.GetInt("Money"));
+		Assert.Equal("Money Spent: 600", Scene.Label("Text1"));
+		Assert.Same(g.bikeImgs[2], g.bike[0].sprite);
+		g.ResetEquip();
 		Assert.Same(g.bikeImgs[1], g.bike[0].sprite);
-		Assert.Equal("Second Buy 100", g.prodtext.text + " " + g.betext.text + " " + g.potext.text);
-		g.RequestBuyEquip();
-		Assert.True(g.yesno.active);
-		g.Buy();
-		Assert.False(g.yesno.active);
-		Assert.Equal(50, PlayerPrefs.GetInt("Money"));
-		Assert.Equal(1, PlayerPrefs.GetInt("Bike1Owned"));
-		Assert.Equal("Money Spent: 100", Scene.Label("Text1"));
-		Assert.Equal("Equip", g.betext.text);
-		g.RequestBuyEquip();
-		Assert.Equal("Equipped", g.betext.text);
+		Assert.Same(g.riderImgs[1], g.rider.sprite);
+		Assert.Same(g.wheelsImgs[1], g.wheels[0].sprite);
 		g.SetSkins();
-		Assert.Equal(1, PlayerPrefs.GetInt("Bike"));
+		foreach (string key in keys) {
+			Assert.Equal(1, PlayerPrefs.GetInt(key));
+		}
 
-		g.SelectBike(2);
-		g.Buy();
-		Assert.True(g.notenaf.active);
-		Host.Run(1.1f);
-		Assert.False(g.notenaf.active);
-		Assert.Equal(50, PlayerPrefs.GetInt("Money"));
 		g.RequestBuyEquip();
 		g.DontBuy();
 		Assert.False(g.yesno.active);
-		g.ResetEquip();
-		Assert.Same(g.bikeImgs[1], g.bike[0].sprite);
-
+		g.SwitchMenu(5);
+		Host.Run(0.1f);
+		Assert.Equal(Color.white.r, g.menuImages[5].color.r);
+		Assert.Equal(0, g.storeBar.transform.localPosition.y, 1);
 		g.Spin(true);
 		Host.Run(0.1f);
 		Assert.NotEqual(1, g.wheels[1].transform.rotation.w);
-
-		PlayerPrefs.SetInt("Money", 200);
-		g.UpdateCashText();
-		foreach (int tab in new[] { 3, 4 }) {
-			g.SwitchMenu(tab);
-			Host.Run(0.7f);
-			if (tab == 3) {
-				g.SelectTrail(1);
-			}
-			else {
-				g.SelectFlag(1);
-			}
-			g.Buy();
-		}
-		Assert.Equal(0, PlayerPrefs.GetInt("Money"));
-		Assert.Equal(300, PlayerPrefs.GetInt("MoneySpent"));
 	}
 
 	[Fact]

@@ -253,24 +253,27 @@ public class MenuTests {
 	[Fact]
 	public void StatisticsShowTheSavedCounters () {
 		Scene.Menu();
-		PlayerPrefs.SetInt("Money", 700);
-		PlayerPrefs.SetInt("TotalDeaths", 12);
+		string[] counters = { "MoneyCollected", "MoneySpent", "BestMoney", "Restarts", "Bounces", "GravityFlips", "ZeroGravity", "Swimming", "Teleports", "TimePlayed", "TotalDeaths", "GroundDeaths", "CrushDeaths", "SpaceDeaths", "SawDeaths", "LongestAir", "Backflips", "Frontflips", "Wheelies", "LongestWheelie" };
+		for (int i = 0; i < counters.Length; i++) {
+			PlayerPrefs.SetInt(counters[i], 1000 + i);
+		}
+		PlayerPrefs.SetInt("Money", 5000);
 		PlayerPrefs.SetFloat("TimePlayed", 93600);
-		PlayerPrefs.SetInt("Green Lands 9 Completed", 1);
-		PlayerPrefs.SetInt("Winterspring 9 Medal", 4);
-		PlayerPrefs.SetInt("Sandstorm 9 Secret", 1);
-		PlayerPrefs.SetInt("Space Station 9 Legendary", 1);
-		PlayerPrefs.SetInt("Green Lands 1 Medal", 2);
+		foreach (string world in new[] { "Green Lands ", "Sandstorm ", "Space Station ", "Orange Mountains ", "Winterspring " }) {
+			for (int medal = 1; medal <= 5; medal++) {
+				PlayerPrefs.SetInt(world + medal + " Medal", medal);
+			}
+			foreach (string key in new[] { " Completed", " Secret", " Heroic", " Insane", " Legendary" }) {
+				PlayerPrefs.SetInt(world + 9 + key, 1);
+			}
+		}
 		Host.Run(0.02f);
-		Assert.Equal("Most Money Owned: 700", Scene.Label("Text2"));
-		Assert.Equal("Time Played: 01:02:00", Scene.Label("Text9"));
-		Assert.Equal("Deaths: 12", Scene.Label("Text10"));
-		Assert.Equal("Levels Completed: 1/45", Scene.Label("Text20"));
-		Assert.Equal("Loser Medals: 2/45", Scene.Label("Text21"));
-		Assert.Equal("Bronze Medals: 2/45", Scene.Label("Text22"));
-		Assert.Equal("Gold Medals: 1/45", Scene.Label("Text24"));
-		Assert.Equal("Platinum Medals: 0/45", Scene.Label("Text25"));
-		Assert.Equal("Legendary Medals: 1/45", Scene.Label("Text28"));
-		Assert.Equal("Secrets Found: 1/45", Scene.Label("Text29"));
+		for (int i = 0; i < counters.Length; i++) {
+			Assert.EndsWith(": " + (i == 2 ? 5000 : i == 9 ? "01:02:00" : "" + (1000 + i)), Scene.Label("Text" + i));
+		}
+		int[] totals = { 5, 25, 20, 15, 10, 5, 5, 5, 5, 5 };
+		for (int i = 0; i < totals.Length; i++) {
+			Assert.EndsWith(": " + totals[i] + "/45", Scene.Label("Text" + (20 + i)));
+		}
 	}
 }

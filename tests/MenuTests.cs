@@ -191,13 +191,11 @@ public class MenuTests {
 	public void GaragePreviewsBuysAndEquipsInEveryTab () {
 		Scene.Menu();
 		string[] keys = { "Bike", "Outfit", "Wheel", "Trail", "Flag", "Engine" };
-		foreach (string key in keys) {
-			PlayerPrefs.SetInt(key + "0Owned", 1);
-		}
 		PlayerPrefs.SetInt("Money", 650);
 		Host.Run(0.02f);
 		Garage g = GameObject.Find("Garage").GetComponent<Garage>();
 		System.Action<int>[] select = { g.SelectBike, g.SelectOutfit, g.SelectWheels, g.SelectTrail, g.SelectFlag, g.SelectEngine };
+		g.SelectBike(1);
 		for (int tab = 0; tab < 6; tab++) {
 			g.SwitchMenu(tab);
 			Assert.Equal(tab == 0, g.bars[tab].active);
@@ -205,7 +203,7 @@ public class MenuTests {
 			Assert.True(g.bars[tab].active);
 			Assert.Equal(Color.green.r, g.menuImages[tab].color.r);
 			Assert.Equal(340, g.storeBar.transform.localPosition.y, 1);
-			Assert.Equal("First Equipped Owned", Shop(g));
+			Assert.Equal("First Buy 0", Shop(g));
 			select[tab](1);
 			Assert.Equal("Second Buy 100", Shop(g));
 			g.RequestBuyEquip();
@@ -217,6 +215,8 @@ public class MenuTests {
 			g.RequestBuyEquip();
 			Assert.Equal("Equipped", g.betext.text);
 			select[tab](0);
+			Assert.Equal("First Buy 0", Shop(g));
+			g.Buy();
 			Assert.Equal("First Equip Owned", Shop(g));
 			select[tab](1);
 			Assert.Equal("Equipped", g.betext.text);
@@ -248,6 +248,11 @@ public class MenuTests {
 		g.Spin(true);
 		Host.Run(0.1f);
 		Assert.NotEqual(1, g.wheels[1].transform.rotation.w);
+		for (int tab = 0; tab < 6; tab++) {
+			g.SwitchMenu(tab);
+			Host.Run(0.7f);
+			Assert.Equal("Second Equipped Owned", Shop(g));
+		}
 	}
 
 	[Fact]

@@ -61,7 +61,7 @@ public class MenuTests {
 		Assert.Same(options.soundSprite[1], options.soundImage.sprite);
 		Assert.Same(options.musicSprite[1], options.musicImage.sprite);
 		Assert.Equal("Gas Brake Tilt Left Tilt Right", string.Join(" ", System.Array.ConvertAll(options.layoutText, t => t.text)));
-		Assert.Equal(1, PlayerPrefs.GetInt("Sounds") + PlayerPrefs.GetInt("Music") + PlayerPrefs.GetInt("ControlLayout") - 2);
+		Assert.Equal(3, PlayerPrefs.GetInt("Sounds") + PlayerPrefs.GetInt("Music") + PlayerPrefs.GetInt("ControlLayout"));
 
 		options.Sounds();
 		options.Music();

@@ -2,7 +2,6 @@
 // members the game's scripts call and the few a host needs to build a scene.
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine {
 

@@ -249,6 +249,7 @@ public class MenuTests {
 		Host.Run(0.1f);
 		Assert.NotEqual(1, g.wheels[1].transform.rotation.w);
 		for (int tab = 0; tab < 6; tab++) {
+			select[tab](2);
 			g.SwitchMenu(tab);
 			Host.Run(0.7f);
 			Assert.Equal("Second Equipped Owned", Shop(g));

@@ -111,10 +111,12 @@ public class LevelTests {
 		bike.AddComponent<StartPoint>();
 		DropTrap trap = Host.Add<DropTrap>("Trap");
 		trap.rock = Host.Add<Rigidbody2D>("Rock").transform;
+		trap.rock.position = new Vector3(0, 5);
 		GameObject doomed = Host.Add<OnColDeath>("Doomed").gameObject;
 		Host.Run(0.04f);
 		Assert.Equal(-5, bike.transform.position.x);
 		Assert.Equal("0 / 2", Scene.Label("Coin label"));
+		Assert.True(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
 
 		GameObject[] coins = GameObject.FindGameObjectsWithTag("Coin");
 		Host.Touch(rider, coins[0]);
@@ -146,8 +148,9 @@ public class LevelTests {
 		Assert.Equal(1, MedalCoins.deathCount);
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalDeaths") * PlayerPrefs.GetInt("Green Lands 1Deaths"));
 		Assert.True(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
-		Assert.Equal(0, trap.rock.position.y);
+		Assert.Equal(5, trap.rock.position.y);
 		Hit(trap.gameObject, Tagged("Rear"));
+		Host.Run(0.04f);
 		Assert.False(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
 
 		Host.Add<LastCheckpoint>("Restart button");
@@ -165,9 +168,19 @@ public class LevelTests {
 	public void RespawnIsTheStartpointUntilACheckpointAndNorotTurnsTheBikeOver () {
 		Scene.Load("Green Lands 1");
 		Host.Level();
-		GameObject bike = Tagged("Bike"), rider = Tagged("Rider"), checkpoint = GameObject.Find("Checkpoint1");
+		GameObject bike = Tagged("Bike"), rider = Tagged("Rider");
 		Tagged("Startpoint").transform.position = new Vector3(-5, 1);
-		checkpoint.GetComponent<Checkpoint>().revertRot = true;
+		for (int n = 1; n <= 4; n++) {
+			Checkpoint checkpoint = n == 1 ? GameObject.Find("Checkpoint1").GetComponent<Checkpoint>() : Host.Add<Checkpoint>("Checkpoint" + n, "Checkpoint");
+			checkpoint.checkpointNumber = n;
+			checkpoint.transform.position = new Vector3(20 * n, 0);
+			checkpoint.revertRot = true;
+			if (n > 1) {
+				checkpoint.gameObject.AddComponent<SpriteRenderer>();
+				checkpoint.gameObject.AddComponent<CircleCollider2D>();
+			}
+		}
+		CheckpointSystem.cC = 1;
 		Host.Run(0.04f);
 		bike.transform.position = new Vector3(10, 3);
 		bike.transform.rotation = Quaternion.AngleAxis(90, Vector3.forward);
@@ -181,18 +194,25 @@ public class LevelTests {
 		foreach (GameObject coin in GameObject.FindGameObjectsWithTag("Coin")) {
 			Host.Touch(rider, coin);
 		}
-		Host.Touch(rider, checkpoint);
-		Host.Run(0.04f);
-		foreach (GameObject part in new[] { rider, Tagged("Front") }) {
+		GameObject[] parts = { rider, Tagged("Front") };
+		for (int n = 1; n <= 4; n++) {
+			Host.Touch(rider, GameObject.Find("Checkpoint" + n));
+			Host.Run(0.04f);
 			bike.transform.rotation = Quaternion.identity;
 			Scene.Body("Bike").gravityScale = 1;
-			Host.Touch(part, Tagged("Death"));
-			Assert.Equal(20, bike.transform.position.x);
+			Host.Touch(parts[n % 2], Tagged("Death"));
+			Assert.Equal(20 * n, bike.transform.position.x);
 			Assert.Equal(1, System.Math.Abs(bike.transform.rotation.z), 3);
 			Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
 			Host.Run(0.52f);
 		}
-		Assert.Equal(3, MedalCoins.deathCount);
+		Assert.Equal(5, MedalCoins.deathCount);
+
+		Scene.Load("Green Lands 1");
+		PlayerPrefs.SetInt("Insane", 1);
+		Host.Level();
+		Host.Run(0.02f);
+		Assert.Null(GameObject.Find("Checkpoint1"));
 	}
 
 	[Fact]

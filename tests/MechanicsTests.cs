@@ -40,15 +40,15 @@ public class MechanicsTests {
 		Contact(speed, "OnTriggerStay2D", "Rear");
 		Assert.Equal(4, Scene.Body("Bike").velocity.x, 3);
 
-		Contact(flip, "OnTriggerEnter2D", "Front");
-		Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
-		flip.i = 1;
-		Contact(flip, "OnCollisionEnter2D", "Rear");
-		Assert.Equal(3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
-		flip.i = 0;
-		Contact(flip, "OnCollisionEnter2D", "Front");
-		Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
-		Assert.Equal(3, PlayerPrefs.GetInt("GravityFlips"));
+		foreach (string message in new[] { "OnTriggerEnter2D", "OnCollisionEnter2D" }) {
+			flip.i = 0;
+			Contact(flip, message, "Front");
+			Assert.Equal(-3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
+			flip.i = 1;
+			Contact(flip, message, "Rear");
+			Assert.Equal(3, Scene.Body("Bike").gravityScale + Scene.Body("Front").gravityScale + Scene.Body("Rear").gravityScale);
+		}
+		Assert.Equal(4, PlayerPrefs.GetInt("GravityFlips"));
 
 		Contact(heavy, "OnTriggerEnter2D", "Rider");
 		Assert.Equal(3, Scene.Body("Bike").gravityScale);
@@ -79,7 +79,9 @@ public class MechanicsTests {
 		resetti.ramps = new[] { Host.Add<Rigidbody2D>("Ramp").transform };
 		AutoMove storm = Host.Add<AutoMove>("Storm");
 		storm.speed = 2;
+		storm.transform.position = new Vector3(5, 0);
 		Sandstorm7Trig trigger = Host.Add<Sandstorm7Trig>("Storm trigger");
+		BoxLauncher.can = false;
 		Host.Run(0.02f);
 
 		Contact(launcher, "OnCollisionEnter2D", "Rear");
@@ -89,19 +91,19 @@ public class MechanicsTests {
 		Assert.Equal(4, boxes[1].transform.position.y);
 		Contact(trigger, "OnTriggerEnter2D", "Rider");
 		Host.Run(1f);
-		Assert.Equal(2, storm.transform.position.x, 1);
+		Assert.Equal(7, storm.transform.position.x, 1);
 		resetti.ramps[0].position = new Vector3(5, 5);
 		resetti.ramps[0].Rotate(new Vector3(0, 0, 90));
 
 		Contact(GameObject.FindWithTag("Rider").GetComponent<RiderCollision>(), "OnCollisionEnter2D", "Box");
 		Host.Run(0.54f);
-		Assert.Equal(0, storm.transform.position.x);
+		Assert.Equal(5, storm.transform.position.x);
 		Assert.Equal(0, resetti.ramps[0].position.x);
 		Assert.Equal(1, resetti.ramps[0].rotation.w);
 		Assert.True(resetti.ramps[0].GetComponent<Rigidbody2D>().isKinematic);
 		Host.Run(0.12f);
 		Assert.False(resetti.ramps[0].GetComponent<Rigidbody2D>().isKinematic);
-		Assert.Equal(0, storm.transform.position.x);
+		Assert.Equal(5, storm.transform.position.x);
 		Contact(launcher, "OnCollisionEnter2D", "Front");
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Box").Length);
 	}
@@ -110,11 +112,14 @@ public class MechanicsTests {
 	public void PlatformsShipsAndWheelsMoveEachFrame () {
 		Scene.Load("Space Station 7");
 		Host.Bike();
-		Backnfort platform = Host.Add<Backnfort>("Platform");
-		platform.updown = platform.leftright = true;
-		platform.amount = 1;
-		platform.speed = 2;
-		platform.delay = 0.5f;
+		Backnfort[] platforms = Scene.Many<Backnfort>(2);
+		foreach (Backnfort platform in platforms) {
+			platform.transform.position = new Vector3(3, 3);
+			platform.amount = 1;
+			platform.speed = 2;
+			platform.delay = 0.5f;
+		}
+		platforms[0].updown = platforms[1].leftright = true;
 		Backnfort slow = Host.Add<Backnfort>("Slow platform");
 		slow.leftright = true;
 		slow.amount = 100;
@@ -128,19 +133,19 @@ public class MechanicsTests {
 		SecretSpace7 rocket = Host.Add<SecretSpace7>("Rocket");
 		rocket.speed = 1;
 		Host.Run(0.4f);
-		Assert.Equal(0, platform.transform.position.y);
+		Assert.Equal(3, platforms[0].transform.position.y);
 		Assert.Equal(1.6f, ship.transform.position.x, 1);
 		Assert.Equal(0, ship.transform.position.y);
 		Assert.True(mill.transform.rotation.z > 0 && saw.transform.rotation.z < 0);
 
 		Contact(rocket, "OnCollisionEnter2D", "Front");
 		Host.Run(0.6f);
-		Assert.True(platform.transform.position.y > 0.15f && platform.transform.position.x > 0.15f);
+		Assert.True(platforms[0].transform.position.y > 3.15f && platforms[1].transform.position.x > 3.15f);
 		Assert.True(ship.transform.position.x < 1.5f);
 		Assert.Equal(0.6f, rocket.transform.position.y, 1);
 		Host.Run(1f);
-		Assert.True(platform.transform.position.y < -0.5f && platform.transform.position.y > -1.1f);
-		Assert.True(platform.transform.position.x < -0.5f && platform.transform.position.x > -1.1f);
+		Assert.True(platforms[0].transform.position.y < 2.5f && platforms[0].transform.position.y > 1.9f);
+		Assert.True(platforms[1].transform.position.x < 2.5f && platforms[1].transform.position.x > 1.9f);
 		float x = slow.transform.position.x;
 		Time.timeScale = 0.5f;
 		Host.Run(1f);
@@ -154,12 +159,15 @@ public class MechanicsTests {
 		CityElevator elevator = Host.Add<CityElevator>("Elevator");
 		elevator.elevator = elevator.transform;
 		elevator.speed = 2;
+		elevator.transform.position = new Vector3(0, -1);
+		CityElevator.moving = true;
 		Transform[] stops = System.Array.ConvertAll(Host.Objects(3), o => o.transform);
 		typeof(CityElevator).GetField("stops", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(elevator, stops);
 		CityElevatorButtons button = Host.Add<CityElevatorButtons>("Button");
 		button.toggled = new Sprite();
 		button.gameObject.AddComponent<SpriteRenderer>();
-		Host.Run(0.02f);
+		Host.Run(0.1f);
+		Assert.Equal(-1, elevator.transform.position.y);
 
 		for (int stop = 0; stop < 3; stop++) {
 			stops[stop].position = new Vector3(0, stop + 1);
@@ -167,7 +175,7 @@ public class MechanicsTests {
 			Contact(button, "OnTriggerEnter2D", "Rider");
 			Contact(elevator, "OnCollisionEnter2D", "Front");
 			Contact(elevator, "OnCollisionStay2D", "Front");
-			Host.Run(0.7f);
+			Host.Run(1.1f);
 			Assert.Equal(stop + 1, elevator.transform.position.y, 1);
 			Assert.False(CityElevator.moving);
 		}
@@ -176,7 +184,7 @@ public class MechanicsTests {
 
 		CityElevator.i = 1;
 		Host.Run(0.02f);
-		Assert.Equal(0, elevator.transform.position.y);
+		Assert.Equal(-1, elevator.transform.position.y);
 	}
 
 	[Fact]

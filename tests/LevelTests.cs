@@ -267,7 +267,9 @@ public class LevelTests {
 		PlayerPrefs.SetInt("Heroic", 1);
 		PlayerPrefs.SetInt("Money", 5);
 		Host.Level();
+		GameOver.finished = true;
 		Host.Run(0.1f);
+		Assert.Equal(5, PlayerPrefs.GetInt("Money"));
 		foreach (GameObject coin in GameObject.FindGameObjectsWithTag("Coin")) {
 			Host.Touch(Tagged("Rider"), coin);
 		}
@@ -289,6 +291,9 @@ public class LevelTests {
 		Assert.True(end.nextButton.active);
 		Assert.Equal(0, Tagged("GOMenu").transform.position.y);
 		Assert.True(Scene.Body("Bike").isKinematic);
+		Assert.True(Tagged("Bike").GetComponent<AudioSource>().mute);
+		Assert.Contains("Ad: banner hidden", Scene.log.ToString());
+		Assert.Contains("Ad: interstitial shown", Scene.log.ToString());
 		float time = Timer.time;
 		Host.Run(0.1f);
 		Assert.Equal(time, Timer.time);
@@ -301,31 +306,51 @@ public class LevelTests {
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelNro"));
 		end.Menu();
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Contains("Ad: banner shown", Scene.log.ToString());
 	}
 
 	[Fact]
-	public void RepeatFinishesKeepTheBestTimeAndTheBonusNeedsEveryCoin () {
-		Scene.Load("Green Lands 1");
-		Host.Level();
-		Host.Run(0.1f);
-		GameObject rider = Tagged("Rider");
-		GameObject[] coins = GameObject.FindGameObjectsWithTag("Coin");
-		Host.Touch(rider, coins[0]);
-		Host.Touch(rider, Tagged("Goal"));
-		Host.Run(0.04f);
-		Assert.Equal("0 5", Scene.Label("End bonus") + " " + Scene.Label("End cash"));
-		float best = PlayerPrefs.GetFloat("Green Lands 1 Time");
-
-		Host.Touch(rider, coins[1]);
+	public void EachWorldsLastLevelPaysItsBonusAndARetryKeepsTheBest () {
 		string[] worlds = { "Green Lands ", "Sandstorm ", "Space Station ", "Orange Mountains ", "Winterspring ", "Downtown " };
 		int[] bonus = { 10, 25, 50, 100, 150, 200 };
+		GameOver end = null;
 		for (int i = 0; i < worlds.Length; i++) {
+			Scene.Load(worlds[i] + 9);
 			PlayerPrefs.SetString("WorldName", worlds[i]);
-			Host.Touch(rider, Tagged("Goal"));
+			PlayerPrefs.SetInt("LevelNro", 9);
+			PlayerPrefs.SetInt("Insane", i == 1 ? 1 : 0);
+			PlayerPrefs.SetInt("Legendary", i == 2 ? 1 : 0);
+			Host.Level();
+			Host.Run(0.1f);
+			GameObject[] coins = GameObject.FindGameObjectsWithTag("Coin");
+			Host.Touch(Tagged("Rider"), coins[0]);
+			if (i > 0) {
+				Host.Touch(Tagged("Rider"), coins[1]);
+			}
+			Host.Touch(Tagged("Rider"), Tagged("Goal"));
 			Host.Run(0.04f);
-			Assert.Equal("+" + bonus[i] + " " + (10 + bonus[i]), Scene.Label("End bonus") + " " + Scene.Label("End cash"));
+			end = GameObject.Find("GameOver").GetComponent<GameOver>();
+			Assert.Same(end.bgs[i], end.bgImg.sprite);
+			Assert.False(end.nextButton.active);
+			Assert.Equal(i == 0 ? "0 5" : "+" + bonus[i] + " " + (10 + bonus[i]), Scene.Label("End bonus") + " " + Scene.Label("End cash"));
+			Assert.Equal(i == 2 ? 1 : 0, PlayerPrefs.GetInt(worlds[i] + "9 Heroic"));
+			Assert.Equal(i == 1 || i == 2 ? 1 : 0, PlayerPrefs.GetInt(worlds[i] + "9 Insane"));
+			Assert.Equal(i == 2 ? 1 : 0, PlayerPrefs.GetInt(worlds[i] + "9 Legendary"));
 		}
-		Assert.Equal(best, PlayerPrefs.GetFloat("Green Lands 1 Time"));
-		Assert.True(best < Timer.time);
+
+		float best = PlayerPrefs.GetFloat("Downtown 9 Time");
+		end.Retry();
+		Host.Level();
+		Host.Run(0.1f);
+		Host.Touch(Tagged("Front"), Tagged("Death"));
+		Host.Run(0.6f);
+		Host.Touch(Tagged("Rider"), Tagged("Goal"));
+		Host.Run(0.04f);
+		end = GameObject.Find("GameOver").GetComponent<GameOver>();
+		Assert.Equal("4x", Scene.Label("End medal"));
+		Assert.Same(end.medalImgs[3], end.medalImg.sprite);
+		Assert.Equal(best, PlayerPrefs.GetFloat("Downtown 9 Time"));
+		Assert.Equal(5, PlayerPrefs.GetInt("Downtown 9 Medal"));
+		Assert.Equal(5, PlayerPrefs.GetInt("Downtown 9"));
 	}
 }

@@ -150,6 +150,7 @@ public class MechanicsTests {
 		Time.timeScale = 0.5f;
 		Host.Run(1f);
 		Assert.Equal(x + 2, slow.transform.position.x, 1);
+		Assert.True(platforms[0].transform.position.y > 3 && platforms[1].transform.position.x > 3);
 	}
 
 	[Fact]
@@ -161,6 +162,7 @@ public class MechanicsTests {
 		elevator.speed = 2;
 		elevator.transform.position = new Vector3(0, -1);
 		CityElevator.moving = true;
+		CityElevator.counter = 2;
 		Transform[] stops = System.Array.ConvertAll(Host.Objects(3), o => o.transform);
 		typeof(CityElevator).GetField("stops", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(elevator, stops);
 		CityElevatorButtons button = Host.Add<CityElevatorButtons>("Button");
@@ -172,7 +174,9 @@ public class MechanicsTests {
 		for (int stop = 0; stop < 3; stop++) {
 			stops[stop].position = new Vector3(0, stop + 1);
 			button.counter = stop;
-			Contact(button, "OnTriggerEnter2D", "Rider");
+			if (stop > 0) {
+				Contact(button, "OnTriggerEnter2D", "Rider");
+			}
 			Contact(elevator, "OnCollisionEnter2D", "Front");
 			Contact(elevator, "OnCollisionStay2D", "Front");
 			Host.Run(1.1f);

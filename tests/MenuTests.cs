@@ -10,11 +10,13 @@ public class MenuTests {
 		Host.Add<FirstTimeSetup>("Setup");
 		Host.Run(1.2f);
 		Assert.Equal("Splash", Application.loadedLevelName);
+		Assert.DoesNotContain("Ad: banner shown", Scene.log.ToString());
 		foreach (string key in new[] { "Bike0Owned", "Outfit0Owned", "Wheel0Owned", "Wheel1Owned", "Engine0Owned", "ControlLayout" }) {
 			Assert.Equal(1, PlayerPrefs.GetInt(key));
 		}
 		Host.Run(0.1f);
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Contains("Ad: banner shown", Scene.log.ToString());
 
 		PlayerPrefs.SetInt("ControlLayout", 0);
 		Host.Add<FirstTimeSetup>("Setup");
@@ -191,19 +193,30 @@ public class MenuTests {
 	public void GaragePreviewsBuysAndEquipsInEveryTab () {
 		Scene.Menu();
 		string[] keys = { "Bike", "Outfit", "Wheel", "Trail", "Flag", "Engine" };
+		foreach (string key in keys) {
+			PlayerPrefs.SetInt(key, 2);
+		}
 		PlayerPrefs.SetInt("Money", 650);
 		Host.Run(0.02f);
 		Garage g = GameObject.Find("Garage").GetComponent<Garage>();
+		Assert.Equal("650", g.headerCashText.text);
+		Assert.Equal("Third Buy 99999", Shop(g));
+		foreach (Image preview in new[] { g.bike[0], g.wheels[0], g.rider }) {
+			Assert.Same(g.bikeImgs[2], preview.sprite);
+		}
 		System.Action<int>[] select = { g.SelectBike, g.SelectOutfit, g.SelectWheels, g.SelectTrail, g.SelectFlag, g.SelectEngine };
-		g.SelectBike(1);
 		for (int tab = 0; tab < 6; tab++) {
 			g.SwitchMenu(tab);
+			g.SwitchMenu(0);
 			Assert.Equal(tab == 0, g.bars[tab].active);
-			Host.Run(0.7f);
+			Host.Run(0.2f);
+			Assert.Equal(tab == 0 ? 340 : 0, g.storeBar.transform.localPosition.y, 1);
+			Host.Run(0.5f);
 			Assert.True(g.bars[tab].active);
 			Assert.Equal(Color.green.r, g.menuImages[tab].color.r);
+			Assert.Equal(Color.white.r, g.menuImages[(tab + 5) % 6].color.r);
 			Assert.Equal(340, g.storeBar.transform.localPosition.y, 1);
-			Assert.Equal("First Buy 0", Shop(g));
+			Assert.Equal("Third Buy 99999", Shop(g));
 			select[tab](1);
 			Assert.Equal("Second Buy 100", Shop(g));
 			g.RequestBuyEquip();
@@ -218,26 +231,29 @@ public class MenuTests {
 			Assert.Equal("First Buy 0", Shop(g));
 			g.Buy();
 			Assert.Equal("First Equip Owned", Shop(g));
-			select[tab](1);
-			Assert.Equal("Equipped", g.betext.text);
 			select[tab](2);
 			g.Buy();
 			Assert.True(g.notenaf.active);
 			Host.Run(1.1f);
 			Assert.False(g.notenaf.active);
+			select[tab](1);
+			Assert.Equal("Equipped", g.betext.text);
 		}
 		Assert.Equal(50, PlayerPrefs.GetInt("Money"));
 		Assert.Equal("Money Spent: 600", Scene.Label("Text1"));
-		Assert.Same(g.bikeImgs[2], g.bike[0].sprite);
+		g.SelectBike(2);
+		g.SelectWheels(2);
+		g.SelectOutfit(2);
 		g.ResetEquip();
-		Assert.Same(g.bikeImgs[1], g.bike[0].sprite);
-		Assert.Same(g.riderImgs[1], g.rider.sprite);
-		Assert.Same(g.wheelsImgs[1], g.wheels[0].sprite);
+		foreach (Image preview in new[] { g.bike[0], g.bike[1], g.bike[2], g.wheels[0], g.wheels[1], g.rider }) {
+			Assert.Same(g.bikeImgs[1], preview.sprite);
+		}
 		g.SetSkins();
 		foreach (string key in keys) {
 			Assert.Equal(1, PlayerPrefs.GetInt(key));
 		}
 
+		g.SelectEngine(2);
 		g.RequestBuyEquip();
 		g.DontBuy();
 		Assert.False(g.yesno.active);
@@ -247,7 +263,11 @@ public class MenuTests {
 		Assert.Equal(0, g.storeBar.transform.localPosition.y, 1);
 		g.Spin(true);
 		Host.Run(0.1f);
-		Assert.NotEqual(1, g.wheels[1].transform.rotation.w);
+		Assert.True(g.wheels[0].transform.rotation.z < 0 && g.wheels[1].transform.rotation.z < 0);
+		float turn = g.wheels[0].transform.rotation.z;
+		g.Spin(false);
+		Host.Run(0.1f);
+		Assert.Equal(turn, g.wheels[0].transform.rotation.z);
 		for (int tab = 0; tab < 6; tab++) {
 			select[tab](2);
 			g.SwitchMenu(tab);

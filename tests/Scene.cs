@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,7 +13,11 @@ using Xunit;
 /// </summary>
 static class Scene {
 
+	// What the game and the ad stand-in log.
+	public static StringWriter log;
+
 	public static void Load (string name) {
+		Console.SetOut(log = new StringWriter());
 		Engine.Load(name);
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;

@@ -51,11 +51,12 @@ public static class Host {
 		GameObject[] wheels = { Wheel("Front", 1), Wheel("Rear", -1) };
 		GameObject rider = Add<RiderCollision>("Rider", "Rider").gameObject;
 		rider.AddComponent<CircleCollider2D>();
-		GameObject bike = Add<Rigidbody2D>("Bike", "Bike").gameObject;
-		SimpleControlVehicle vehicle = bike.AddComponent<SimpleControlVehicle>();
+		SimpleControlVehicle vehicle = Add<SimpleControlVehicle>("Bike", "Bike");
+		GameObject bike = vehicle.gameObject;
 		vehicle.wheels = wheels;
 		vehicle.wheelOptions = new Wheel_Options();
 		vehicle.whatIsGround = 1 << 8;
+		vehicle.groundMat = new PhysicsMaterial2D();
 		bike.AddComponent<MobileControl>();
 		bike.AddComponent<HideAds>();
 		SetSkin skin = bike.AddComponent<SetSkin>();

@@ -43,115 +43,123 @@ public class MenuTests {
 		nav.Navigate(1);
 		Assert.Equal(0, nav.panels[3].localPosition.x);
 		Assert.Equal(5000, nav.panels[1].localPosition.x);
+		Assert.Equal(5000, nav.panels[4].localPosition.x);
 	}
 
 	[Fact]
 	public void OptionsToggleAndSave () {
 		Scene.Load("Menu");
-		Options options = Host.Add<Options>("Options");
-		options.soundImage = Host.Add<Image>("Sound");
-		options.musicImage = Host.Add<Image>("Music");
-		options.soundSprite = Host.Sprites(2);
-		options.musicSprite = Host.Sprites(2);
-		options.layoutText = Scene.Many<Text>(4);
-		Host.Run(0.02f);
-		Assert.Equal("Tilt Right", options.layoutText[0].text);
+		string[] layouts = { "Tilt Right Tilt Left Gas Brake", "Gas Brake Tilt Left Tilt Right" };
+		for (int start = 0; start < 2; start++) {
+			PlayerPrefs.SetInt("Sounds", start);
+			PlayerPrefs.SetInt("Music", 1 - start);
+			PlayerPrefs.SetInt("ControlLayout", start);
+			Options options = Host.Add<Options>("Options");
+			options.soundImage = Host.Add<Image>("Sound");
+			options.musicImage = Host.Add<Image>("Music");
+			options.soundSprite = Host.Sprites(2);
+			options.musicSprite = Host.Sprites(2);
+			options.layoutText = Scene.Many<Text>(4);
+			Host.Run(0.02f);
+			for (int flip = 0; flip < 2; flip++) {
+				int on = (start + flip) % 2;
+				Assert.Same(options.soundSprite[on], options.soundImage.sprite);
+				Assert.Same(options.musicSprite[1 - on], options.musicImage.sprite);
+				Assert.Equal(layouts[on], string.Join(" ", System.Array.ConvertAll(options.layoutText, t => t.text)));
+				Assert.Equal(on + " " + (1 - on) + " " + on, PlayerPrefs.GetInt("Sounds") + " " + PlayerPrefs.GetInt("Music") + " " + PlayerPrefs.GetInt("ControlLayout"));
+				options.Sounds();
+				options.Music();
+				options.Layout();
+			}
+		}
+	}
 
-		options.Sounds();
-		options.Music();
-		options.Layout();
-		Assert.Same(options.soundSprite[1], options.soundImage.sprite);
-		Assert.Same(options.musicSprite[1], options.musicImage.sprite);
-		Assert.Equal("Gas Brake Tilt Left Tilt Right", string.Join(" ", System.Array.ConvertAll(options.layoutText, t => t.text)));
-		Assert.Equal(3, PlayerPrefs.GetInt("Sounds") + PlayerPrefs.GetInt("Music") + PlayerPrefs.GetInt("ControlLayout"));
+	static string Slot (LevelSelection ls, int i) {
+		return ls.times[i].text + " " + ls.secrets[i].text + " " + ls.deaths[i].text + " " + ls.medal[i].sprite.name + ls.hcmedal[i].sprite.name + ls.insmedal[i].sprite.name + ls.legemedal[i].sprite.name + " " + ls.numbers[i].active + ls.levelLocks[i].active + ls.canPlay[i];
+	}
 
-		options.Sounds();
-		options.Music();
-		options.Layout();
-		Assert.Same(options.soundSprite[0], options.soundImage.sprite);
-		Assert.Same(options.musicSprite[0], options.musicImage.sprite);
-		Assert.Equal("Brake", options.layoutText[3].text);
-		Assert.Equal(0, PlayerPrefs.GetInt("Sounds") + PlayerPrefs.GetInt("Music") + PlayerPrefs.GetInt("ControlLayout"));
+	static string World (LevelSelection ls) {
+		return ls.worldTexts[0].text + ls.worldTexts[1].text + ls.worldImage.sprite.name + ls.backgroundImage.sprite.name + " " + ls.price + ls.pricetxt.text + " " + ls.worldLock.active + ls.worldUnlock.active + " " + PlayerPrefs.GetString("WorldName") + PlayerPrefs.GetInt("WorldCounter");
 	}
 
 	[Fact]
 	public void WorldBrowserWrapsAndShowsEachLevel () {
 		LevelSelection ls = Scene.Menu();
-		PlayerPrefs.SetInt("Green Lands 2 Unlocked", 1);
+		foreach (string key in new[] { "2 Unlocked", "2 Secret", "2 Heroic", "2 Insane", "2 Legendary", "3 Unlocked" }) {
+			PlayerPrefs.SetInt("Green Lands " + key, 1);
+		}
 		PlayerPrefs.SetFloat("Green Lands 2 Time", 135);
-		PlayerPrefs.SetInt("Green Lands 2 Secret", 1);
 		PlayerPrefs.SetInt("Green Lands 2Deaths", 3);
 		PlayerPrefs.SetInt("Green Lands 2 Medal", 4);
-		PlayerPrefs.SetInt("Green Lands 2 Heroic", 1);
-		PlayerPrefs.SetInt("Green Lands 2 Legendary", 1);
-		Host.Run(0.02f);
-		Assert.Equal("Green Lands ", ls.worldTexts[0].text);
-		Assert.False(ls.worldLock.active);
-		Assert.Equal("02:15 Found 3", ls.times[1].text + " " + ls.secrets[1].text + " " + ls.deaths[1].text);
-		Assert.Same(ls.medals[4], ls.medal[1].sprite);
-		Assert.Same(ls.extramedals[1], ls.hcmedal[1].sprite);
-		Assert.Same(ls.extramedals[0], ls.insmedal[1].sprite);
-		Assert.Same(ls.extramedals[3], ls.legemedal[1].sprite);
-		Assert.False(ls.levelLocks[1].active);
-		Assert.Equal("00:00 Not Found", ls.times[0].text + " " + ls.secrets[0].text);
-		Assert.Equal("-", ls.times[2].text);
-		Assert.True(ls.levelLocks[8].active);
-
-		ls.WorldChange(-1);
-		Assert.Equal("Downtown ", ls.worldTexts[1].text);
-		Assert.Same(ls.worldImages[5], ls.worldImage.sprite);
-		Assert.Same(ls.backgroundImages[5], ls.backgroundImage.sprite);
-		Assert.Equal("5000", ls.pricetxt.text);
-		Assert.True(ls.worldLock.active);
-		Assert.Equal("Lockd", ls.worldLock.GetComponent<Animation>().played);
-		ls.WorldChange(1);
-		Assert.Equal("Green Lands ", PlayerPrefs.GetString("WorldName"));
-		ls.WorldChange(1);
-		Assert.Equal("Sandstorm ", ls.worldTexts[0].text);
+		PlayerPrefs.SetInt("Downtown 2 Medal", 2);
+		Host.Run(2.1f);
+		Assert.Equal(2, PlayerPrefs.GetFloat("TimePlayed"));
+		for (int step = 0; step < 3; step++) {
+			Assert.Equal(step == 1 ? "Downtown Downtown 55 50005000 TrueTrue Downtown 5" : "Green Lands Green Lands 00 00 FalseFalse Green Lands 0", World(ls));
+			Assert.Equal(step == 1 ? "- - - 2000 FalseTrue0" : "02:15 Found 3 4123 TrueFalse1", Slot(ls, 1));
+			Assert.Equal(step == 1 ? "- - - 0000 FalseTrue0" : "00:00 Not Found 0 0000 TrueFalse1", Slot(ls, 2));
+			Assert.Equal(step == 1 ? "Lockd" : null, ls.worldLock.GetComponent<Animation>().played);
+			ls.worldLock.GetComponent<Animation>().played = null;
+			ls.WorldYesNo(1);
+			Assert.True(ls.worldYN.active);
+			ls.WorldChange(step == 0 ? -1 : 1);
+			Assert.False(ls.worldYN.active);
+		}
+		Assert.StartsWith("Sandstorm", World(ls));
 	}
 
 	[Fact]
 	public void WorldPurchaseTakesTheMoneyAndUnlocksOrShowsTheError () {
 		LevelSelection ls = Scene.Menu();
-		PlayerPrefs.SetInt("Money", 1500);
+		PlayerPrefs.SetInt("WorldCounter", 1);
 		Host.Run(0.02f);
-		ls.WorldChange(1);
+		PlayerPrefs.SetInt("Money", 500);
 		ls.RequestWorldPurchase();
+		Assert.True(ls.errorText.active);
+		Host.Run(1.1f);
+		Assert.False(ls.errorText.active);
+		Assert.Equal(500, PlayerPrefs.GetInt("Money"));
+
+		PlayerPrefs.SetInt("Money", 1500);
+		ls.WorldYesNo(1);
+		ls.RequestWorldPurchase();
+		ls.RequestWorldPurchase();
+		Assert.False(ls.worldYN.active);
 		Assert.Equal(500, PlayerPrefs.GetInt("Money"));
 		Host.Run(2.9f);
 		Assert.Equal(0, PlayerPrefs.GetInt("Sandstorm Unlocked"));
 		Host.Run(0.2f);
 		Assert.Equal(1, PlayerPrefs.GetInt("Sandstorm Unlocked") * PlayerPrefs.GetInt("Sandstorm 1 Unlocked"));
 		Assert.Equal("Unlock", ls.worldLock.GetComponent<Animation>().played);
+		Assert.False(ls.worldUnlock.active);
 		Assert.Equal("500", GameObject.Find("Cash").GetComponent<Text>().text);
 
 		ls.WorldChange(1);
 		ls.RequestWorldPurchase();
 		Assert.True(ls.errorText.active);
-		Host.Run(1.1f);
-		Assert.False(ls.errorText.active);
-		Assert.Equal(500, PlayerPrefs.GetInt("Money"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Space Station Unlocked"));
 	}
 
 	[Fact]
 	public void DifficultyFollowsTheChoice () {
 		LevelSelection ls = Scene.Menu();
+		PlayerPrefs.SetInt("Difficulty", 2);
 		Host.Run(0.02f);
-		ls.Difficulty(3);
-		Assert.Same(ls.diffIcons[3], ls.levelIcon[8].sprite);
-		Assert.Equal(ls.bgColor[3].b, ls.diffBg.color.b);
-		Assert.Equal("Legend + spinning camera + no checkpoints", ls.diffText.text + " " + ls.camText.text + " " + ls.checkText.text);
-		Assert.Equal(3, PlayerPrefs.GetInt("Heroic") + PlayerPrefs.GetInt("Insane") + PlayerPrefs.GetInt("Legendary"));
-
-		ls.Difficulty(1);
-		Assert.Equal("Heroic", ls.diffText.text);
-		Assert.Equal(ls.diffColor[1].r, ls.diffText.color.r);
-		Assert.Equal(1, PlayerPrefs.GetInt("Heroic"));
-		Assert.Equal(0, PlayerPrefs.GetInt("Insane") + PlayerPrefs.GetInt("Legendary"));
-		ls.Difficulty(2);
-		Assert.Equal(1, PlayerPrefs.GetInt("Insane"));
-		Assert.Equal(0, PlayerPrefs.GetInt("Heroic"));
+		string[] shown = { "Normal + normal camera + checkpoints 0000", "Heroic + spinning camera + checkpoints 1001", "Insane + normal camera + no checkpoints 0102", "Legend + spinning camera + no checkpoints 1113" };
+		void Shows (int i) {
+			Assert.False(ls.diffMenu.active);
+			Assert.Equal(shown[i], ls.diffText.text + " " + ls.camText.text + " " + ls.checkText.text + " " + PlayerPrefs.GetInt("Heroic") + PlayerPrefs.GetInt("Insane") + PlayerPrefs.GetInt("Legendary") + PlayerPrefs.GetInt("Difficulty"));
+			Assert.Equal(ls.bgColor[i], ls.diffBg.color);
+			Assert.Equal(ls.diffColor[i], ls.diffText.color);
+			Assert.All(ls.levelIcon, icon => Assert.Same(ls.diffIcons[i], icon.sprite));
+		}
+		Shows(2);
+		foreach (int i in new[] { 3, 0, 1, 2 }) {
+			ls.DiffSelection();
+			Assert.True(ls.diffMenu.active);
+			ls.Difficulty(i);
+			Shows(i);
+		}
 
 		new GameObject("Insane").AddComponent<InsaneSetup>().Insane(0);
 		Assert.Equal(0, PlayerPrefs.GetInt("Insane"));
@@ -301,5 +309,10 @@ public class MenuTests {
 		for (int i = 0; i < totals.Length; i++) {
 			Assert.EndsWith(": " + totals[i] + "/45", Scene.Label("Text" + (20 + i)));
 		}
+		PlayerPrefs.SetFloat("TimePlayed", 30);
+		Statistics fresh = Host.Add<Statistics>("Fresh statistics");
+		fresh.x = Scene.Many<Text>(30);
+		Host.Run(0.02f);
+		Assert.Equal("Time Played: < 1 Minute", fresh.x[9].text);
 	}
 }

@@ -26,7 +26,6 @@ public class MechanicsTests {
 		speed.speedy = true;
 		LaunchPad launch = Host.Add<LaunchPad>("Launch");
 		launch.explForce = 10;
-		launch.toWheel = true;
 		launch.cooldown = 1;
 		Teleport teleport = Host.Add<Teleport>("Teleport");
 		teleport.endPoint = new GameObject("End").transform;
@@ -55,13 +54,27 @@ public class MechanicsTests {
 		Contact(heavy, "OnTriggerExit2D", "Rider");
 		Assert.Equal(1, Scene.Body("Bike").gravityScale);
 
-		Contact(launch, "OnTriggerEnter2D", "Rear");
-		Contact(launch, "OnTriggerEnter2D", "Front");
-		Assert.Equal(100, Scene.Body("Rear").velocity.y, 3);
-		Assert.Equal(0, Scene.Body("Front").velocity.y);
-		Host.Run(1.02f);
-		Contact(launch, "OnTriggerEnter2D", "Front");
-		Assert.Equal(100, Scene.Body("Front").velocity.y, 3);
+		foreach (string message in new[] { "OnTriggerEnter2D", "OnCollisionEnter2D" }) {
+			Scene.Body("Bike").velocity = Scene.Body("Rear").velocity = Scene.Body("Front").velocity = Vector2.zero;
+			launch.toWheel = true;
+			launch.toBike = launch.up = launch.right = launch.down = launch.left = false;
+			Contact(launch, message, "Rear");
+			Contact(launch, message, "Front");
+			Assert.Equal(100, Scene.Body("Rear").velocity.y, 3);
+			Assert.Equal(0, Scene.Body("Front").velocity.y);
+			launch.toWheel = false;
+			launch.toBike = launch.up = launch.right = true;
+			Host.Run(1.02f);
+			Contact(launch, message, "Front");
+			Assert.Equal(new Vector2(10, 10), Scene.Body("Bike").velocity);
+			launch.up = launch.right = false;
+			launch.down = launch.left = true;
+			Host.Run(1.02f);
+			Contact(launch, message, "Front");
+			Assert.Equal(Vector2.zero, Scene.Body("Bike").velocity);
+			Assert.Equal(0, Scene.Body("Front").velocity.y);
+			Host.Run(1.02f);
+		}
 
 		Contact(teleport, "OnTriggerEnter2D", "Rider");
 		Assert.Equal(50, GameObject.FindWithTag("Bike").transform.position.x);
@@ -106,6 +119,8 @@ public class MechanicsTests {
 		Assert.Equal(5, storm.transform.position.x);
 		Contact(launcher, "OnCollisionEnter2D", "Front");
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Box").Length);
+		Contact(trigger, "OnCollisionEnter2D", "Rear");
+		Assert.True(AutoMove.moving);
 	}
 
 	[Fact]
@@ -124,24 +139,33 @@ public class MechanicsTests {
 		slow.leftright = true;
 		slow.amount = 100;
 		slow.speed = 2;
-		Spaceship ship = Host.Add<Spaceship>("Ship");
-		ship.speed = 4;
-		ship.range = 3;
-		MillSpin mill = Host.Add<MillSpin>("Mill");
-		Spin saw = Host.Add<Spin>("Saw");
-		saw.reverse = true;
+		Spaceship[] ships = Scene.Many<Spaceship>(4);
+		for (int i = 0; i < 4; i++) {
+			ships[i].transform.position = new Vector3(10, 10);
+			ships[i].speed = i % 2 == 0 ? 4 : -4;
+			ships[i].x = i >= 2;
+			ships[i].range = 3;
+		}
+		float Travel (Spaceship ship) {
+			Vector3 p = ship.transform.position - new Vector3(10, 10);
+			Assert.Equal(0, ship.x ? p.x : p.y);
+			return (ship.x ? p.y : p.x) * System.Math.Sign(ship.speed);
+		}
+		MillSpin[] mills = Scene.Many<MillSpin>(2);
+		Spin[] saws = Scene.Many<Spin>(2);
+		mills[1].reverse = saws[1].reverse = true;
 		SecretSpace7 rocket = Host.Add<SecretSpace7>("Rocket");
 		rocket.speed = 1;
 		Host.Run(0.4f);
 		Assert.Equal(3, platforms[0].transform.position.y);
-		Assert.Equal(1.6f, ship.transform.position.x, 1);
-		Assert.Equal(0, ship.transform.position.y);
-		Assert.True(mill.transform.rotation.z > 0 && saw.transform.rotation.z < 0);
+		Assert.All(ships, ship => Assert.Equal(1.6f, Travel(ship), 1));
+		Assert.True(mills[0].transform.rotation.z > 0 && mills[1].transform.rotation.z < 0);
+		Assert.True(saws[0].transform.rotation.z > 0 && saws[1].transform.rotation.z < 0);
 
 		Contact(rocket, "OnCollisionEnter2D", "Front");
 		Host.Run(0.6f);
 		Assert.True(platforms[0].transform.position.y > 3.15f && platforms[1].transform.position.x > 3.15f);
-		Assert.True(ship.transform.position.x < 1.5f);
+		Assert.All(ships, ship => Assert.InRange(Travel(ship), 0.1f, 1.5f));
 		Assert.Equal(0.6f, rocket.transform.position.y, 1);
 		Host.Run(1f);
 		Assert.True(platforms[0].transform.position.y < 2.5f && platforms[0].transform.position.y > 1.9f);
@@ -195,34 +219,40 @@ public class MechanicsTests {
 	public void SecretsAndButtonsRecordAndOpenTheWay () {
 		Scene.Load("Space Station 2");
 		Host.Bike();
-		SecretPart secret = Host.Add<SecretPart>("Secret");
-		secret.colected = Host.Sprites(2);
-		secret.gameObject.AddComponent<SpriteRenderer>();
+		SecretPart[] secrets = Scene.Many<SecretPart>(2);
 		Space2Button blue = Host.Add<Space2Button>("Blue button");
 		blue.blues = Host.Objects(2);
-		blue.blues[1].active = false;
+		blue.blues[0].active = blue.blues[1].active = false;
 		Space5Button gate = Host.Add<Space5Button>("Gate button");
 		gate.floor = new GameObject("Floor").transform;
-		foreach (Component button in new Component[] { blue, gate }) {
-			button.gameObject.AddComponent<SpriteRenderer>();
-			button.gameObject.AddComponent<CircleCollider2D>();
+		blue.img = gate.img = new Sprite();
+		foreach (Component part in new Component[] { blue, gate, secrets[0], secrets[1] }) {
+			part.gameObject.AddComponent<SpriteRenderer>();
+			part.gameObject.AddComponent<CircleCollider2D>();
 		}
 		DestroyWithTag breaker = Host.Add<DestroyWithTag>("Breaker");
 		breaker.tagi = "Rider";
 		breaker.itemit = new GameObject("Wall").transform;
+		secrets[0].colected = secrets[1].colected = Host.Sprites(2);
 		Host.Run(0.02f);
-		Assert.Same(secret.colected[0], secret.GetComponent<SpriteRenderer>().sprite);
-
-		Contact(secret, "OnTriggerEnter2D", "Rider");
+		Assert.Same(secrets[0].colected[0], secrets[0].GetComponent<SpriteRenderer>().sprite);
+		Contact(secrets[0], "OnTriggerEnter2D", "Rider");
 		Assert.Equal(1, PlayerPrefs.GetInt("Space Station 2 Secret"));
-		Assert.False(secret);
+		Assert.False(secrets[0]);
+		PlayerPrefs.SetInt("Space Station 2 Secret", 0);
+		Contact(secrets[1], "OnCollisionEnter2D", "Front");
+		Assert.Equal(1, PlayerPrefs.GetInt("Space Station 2 Secret"));
+		Assert.False(secrets[1]);
+
 		Contact(blue, "OnTriggerEnter2D", "Rider");
-		Assert.True(blue.blues[1].active);
-		Assert.Equal(0.4f, blue.transform.position.y, 3);
-		Assert.False(blue.GetComponent<Collider2D>().enabled);
 		Contact(gate, "OnTriggerEnter2D", "Front");
+		Assert.True(blue.blues[0].active && blue.blues[1].active);
 		Assert.Equal(-20, gate.floor.position.x);
-		Assert.False(gate.GetComponent<Collider2D>().enabled);
+		foreach (Component button in new Component[] { blue, gate }) {
+			Assert.Same(blue.img, button.GetComponent<SpriteRenderer>().sprite);
+			Assert.Equal(0.4f, button.transform.position.y, 3);
+			Assert.False(button.GetComponent<Collider2D>().enabled);
+		}
 		Contact(breaker, "OnTriggerEnter2D", "Front");
 		Assert.True(breaker.itemit);
 		Contact(breaker, "OnTriggerEnter2D", "Rider");
@@ -234,6 +264,7 @@ public class MechanicsTests {
 		Scene.Load("Winterspring 1");
 		Snowing snow = Host.Add<Renderer>("Snow").gameObject.AddComponent<Snowing>();
 		snow.scrollSpeed = 0.2f;
+		snow.transform.position = new Vector3(-20, 0);
 		Material blur = Host.Add<Renderer>("Blur plane").material;
 		GameObject.Find("Blur plane").AddComponent<BlurControl>();
 		Host.Run(1.9f);
@@ -241,9 +272,12 @@ public class MechanicsTests {
 		Assert.Equal(Mathf.Repeat(Time.time * 0.2f, 1), offset.y, 4);
 		Assert.Equal(Mathf.Repeat(Time.time * -0.05f, 1), offset.x, 4);
 		float x = snow.transform.position.x;
-		Assert.True(x > 5);
+		Assert.True(x > -15);
 		Host.Run(2f);
 		Assert.True(snow.transform.position.x < x);
+		x = snow.transform.position.x;
+		Host.Run(2f);
+		Assert.True(snow.transform.position.x > x);
 
 		Input.buttons.Add("Up");
 		Host.Run(1f);

@@ -90,6 +90,7 @@ public class MechanicsTests {
 		launcher.pos = new Vector2(3, 4);
 		Resetti resetti = Host.Add<Resetti>("Resetti");
 		resetti.ramps = new[] { Host.Add<Rigidbody2D>("Ramp").transform };
+		resetti.ramps[0].position = new Vector3(2, 2);
 		AutoMove storm = Host.Add<AutoMove>("Storm");
 		storm.speed = 2;
 		storm.transform.position = new Vector3(5, 0);
@@ -111,7 +112,7 @@ public class MechanicsTests {
 		Contact(GameObject.FindWithTag("Rider").GetComponent<RiderCollision>(), "OnCollisionEnter2D", "Box");
 		Host.Run(0.54f);
 		Assert.Equal(5, storm.transform.position.x);
-		Assert.Equal(0, resetti.ramps[0].position.x);
+		Assert.Equal(2, resetti.ramps[0].position.x);
 		Assert.Equal(1, resetti.ramps[0].rotation.w);
 		Assert.True(resetti.ramps[0].GetComponent<Rigidbody2D>().isKinematic);
 		Host.Run(0.12f);
@@ -272,12 +273,12 @@ public class MechanicsTests {
 		Assert.Equal(Mathf.Repeat(Time.time * 0.2f, 1), offset.y, 4);
 		Assert.Equal(Mathf.Repeat(Time.time * -0.05f, 1), offset.x, 4);
 		float x = snow.transform.position.x;
-		Assert.True(x > -15);
-		Host.Run(2f);
-		Assert.True(snow.transform.position.x < x);
-		x = snow.transform.position.x;
-		Host.Run(2f);
-		Assert.True(snow.transform.position.x > x);
+		Assert.InRange(x, -15, -5);
+		for (int phase = 0; phase < 3; phase++) {
+			Host.Run(2f);
+			Assert.Equal(phase != 1, snow.transform.position.x < x);
+			x = snow.transform.position.x;
+		}
 
 		Input.buttons.Add("Up");
 		Host.Run(1f);

@@ -124,7 +124,7 @@ public class MenuTests {
 		ls.WorldYesNo(1);
 		ls.RequestWorldPurchase();
 		ls.RequestWorldPurchase();
-		Assert.False(ls.worldYN.active);
+		Assert.False(ls.worldYN.active || ls.errorText.active);
 		Assert.Equal(500, PlayerPrefs.GetInt("Money"));
 		Host.Run(2.9f);
 		Assert.Equal(0, PlayerPrefs.GetInt("Sandstorm Unlocked"));
@@ -154,7 +154,7 @@ public class MenuTests {
 			Assert.All(ls.levelIcon, icon => Assert.Same(ls.diffIcons[i], icon.sprite));
 		}
 		Shows(2);
-		foreach (int i in new[] { 3, 0, 1, 2 }) {
+		foreach (int i in new[] { 3, 1, 2, 1, 3, 0, 3, 2 }) {
 			ls.DiffSelection();
 			Assert.True(ls.diffMenu.active);
 			ls.Difficulty(i);
@@ -209,7 +209,7 @@ public class MenuTests {
 		Garage g = GameObject.Find("Garage").GetComponent<Garage>();
 		Assert.Equal("650", g.headerCashText.text);
 		Assert.Equal("Third Buy 99999", Shop(g));
-		foreach (Image preview in new[] { g.bike[0], g.wheels[0], g.rider }) {
+		foreach (Image preview in new[] { g.bike[0], g.bike[1], g.bike[2], g.wheels[0], g.wheels[1], g.rider }) {
 			Assert.Same(g.bikeImgs[2], preview.sprite);
 		}
 		System.Action<int>[] select = { g.SelectBike, g.SelectOutfit, g.SelectWheels, g.SelectTrail, g.SelectFlag, g.SelectEngine };

@@ -213,6 +213,7 @@ public class MenuTests {
 			Assert.Same(g.bikeImgs[2], preview.sprite);
 		}
 		System.Action<int>[] select = { g.SelectBike, g.SelectOutfit, g.SelectWheels, g.SelectTrail, g.SelectFlag, g.SelectEngine };
+		g.SelectBike(1);
 		for (int tab = 0; tab < 6; tab++) {
 			g.SwitchMenu(tab);
 			g.SwitchMenu(0);

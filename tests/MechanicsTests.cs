@@ -121,7 +121,8 @@ public class MechanicsTests {
 		Contact(launcher, "OnCollisionEnter2D", "Front");
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Box").Length);
 		Contact(trigger, "OnCollisionEnter2D", "Rear");
-		Assert.True(AutoMove.moving);
+		Host.Run(0.5f);
+		Assert.Equal(6, storm.transform.position.x, 1);
 	}
 
 	[Fact]

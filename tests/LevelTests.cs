@@ -98,7 +98,10 @@ public class LevelTests {
 		vehicle.wheelOptions.gravityScale = 2;
 		SimpleControlVehicle[] broken = Scene.Many<SimpleControlVehicle>(2);
 		broken[0].wheels = new GameObject[] { null };
-		broken[1].wheels = new[] { new GameObject("Bare wheel") };
+		GameObject spare = new GameObject("Spare wheel") { tag = "Rear" };
+		spare.AddComponent<CircleCollider2D>();
+		broken[1].wheels = new[] { spare, new GameObject("Bare wheel") };
+		broken[1].wheelOptions = vehicle.wheelOptions;
 		PortableController controls = Host.Add<PortableController>("Controls");
 		controls.normal = Host.Objects(4);
 		controls.reversed = Host.Objects(4);
@@ -111,6 +114,9 @@ public class LevelTests {
 		Assert.Same(Scene.Body("Front"), joint.connectedBody);
 		Assert.Equal(new Vector2(1, 0), joint.anchor);
 		Assert.Equal("110 0.7 6", joint.suspension.angle + " " + joint.suspension.dampingRatio + " " + joint.suspension.frequency);
+		WheelJoint2D spareJoint = broken[1].GetComponent<WheelJoint2D>();
+		Assert.Equal("20 0.7", spareJoint.suspension.angle + " " + spareJoint.suspension.dampingRatio);
+		Assert.Same(spare.GetComponent<Rigidbody2D>(), spareJoint.connectedBody);
 		Assert.Same(vehicle.groundMat, GameObject.FindWithTag("Rear").GetComponent<Collider2D>().sharedMaterial);
 		Assert.Equal(2, Scene.Body("Rear").gravityScale);
 

@@ -214,12 +214,13 @@ public class MenuTests {
 		}
 		System.Action<int>[] select = { g.SelectBike, g.SelectOutfit, g.SelectWheels, g.SelectTrail, g.SelectFlag, g.SelectEngine };
 		g.SelectBike(1);
-		for (int tab = 0; tab < 6; tab++) {
+		for (int step = 0; step < 6; step++) {
+			int tab = (step + 1) % 6;
 			g.SwitchMenu(tab);
 			g.SwitchMenu(0);
-			Assert.Equal(tab == 0, g.bars[tab].active);
+			Assert.Equal(step == 0, g.bars[tab].active);
 			Host.Run(0.2f);
-			Assert.Equal(tab == 0 ? 340 : 0, g.storeBar.transform.localPosition.y, 1);
+			Assert.Equal(step == 0 ? 340 : 0, g.storeBar.transform.localPosition.y, 1);
 			Host.Run(0.5f);
 			Assert.True(g.bars[tab].active);
 			Assert.Equal(Color.green.r, g.menuImages[tab].color.r);
@@ -262,13 +263,13 @@ public class MenuTests {
 			Assert.Equal(1, PlayerPrefs.GetInt(key));
 		}
 
-		g.SelectEngine(2);
+		g.SelectBike(2);
 		g.RequestBuyEquip();
 		g.DontBuy();
 		Assert.False(g.yesno.active);
-		g.SwitchMenu(5);
+		g.SwitchMenu(0);
 		Host.Run(0.1f);
-		Assert.Equal(Color.white.r, g.menuImages[5].color.r);
+		Assert.Equal(Color.white.r, g.menuImages[0].color.r);
 		Assert.Equal(0, g.storeBar.transform.localPosition.y, 1);
 		g.Spin(true);
 		Host.Run(0.1f);

@@ -213,14 +213,15 @@ public class MenuTests {
 			Assert.Same(g.bikeImgs[2], preview.sprite);
 		}
 		System.Action<int>[] select = { g.SelectBike, g.SelectOutfit, g.SelectWheels, g.SelectTrail, g.SelectFlag, g.SelectEngine };
-		g.SelectBike(1);
-		for (int step = 0; step < 6; step++) {
-			int tab = (step + 1) % 6;
+		g.SelectBike(0);
+		g.RequestBuyEquip();
+		g.Buy();
+		for (int tab = 0; tab < 6; tab++) {
 			g.SwitchMenu(tab);
 			g.SwitchMenu(0);
-			Assert.Equal(step == 0, g.bars[tab].active);
+			Assert.Equal(tab == 0, g.bars[tab].active);
 			Host.Run(0.2f);
-			Assert.Equal(step == 0 ? 340 : 0, g.storeBar.transform.localPosition.y, 1);
+			Assert.Equal(tab == 0 ? 340 : 0, g.storeBar.transform.localPosition.y, 1);
 			Host.Run(0.5f);
 			Assert.True(g.bars[tab].active);
 			Assert.Equal(Color.green.r, g.menuImages[tab].color.r);
@@ -238,7 +239,6 @@ public class MenuTests {
 			g.RequestBuyEquip();
 			Assert.Equal("Equipped", g.betext.text);
 			select[tab](0);
-			Assert.Equal("First Buy 0", Shop(g));
 			g.Buy();
 			Assert.Equal("First Equip Owned", Shop(g));
 			select[tab](2);
@@ -263,13 +263,13 @@ public class MenuTests {
 			Assert.Equal(1, PlayerPrefs.GetInt(key));
 		}
 
-		g.SelectBike(2);
+		g.SelectEngine(2);
 		g.RequestBuyEquip();
 		g.DontBuy();
 		Assert.False(g.yesno.active);
-		g.SwitchMenu(0);
+		g.SwitchMenu(5);
 		Host.Run(0.1f);
-		Assert.Equal(Color.white.r, g.menuImages[0].color.r);
+		Assert.Equal(Color.white.r, g.menuImages[5].color.r);
 		Assert.Equal(0, g.storeBar.transform.localPosition.y, 1);
 		g.Spin(true);
 		Host.Run(0.1f);

@@ -244,6 +244,7 @@ public class MenuTests {
 			select[tab](2);
 			g.Buy();
 			Assert.True(g.notenaf.active);
+			Assert.Equal("Third Buy 99999", Shop(g));
 			Host.Run(1.1f);
 			Assert.False(g.notenaf.active);
 			select[tab](1);

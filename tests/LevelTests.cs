@@ -127,6 +127,11 @@ public class LevelTests {
 		Host.Run(0.02f);
 		Assert.Equal(0, Scene.Body("Rear").angularVelocity);
 		Assert.Equal(-0.1f, Scene.Body("Front").angularVelocity, 4);
+		controls.Gas(1);
+		Host.Run(0.02f);
+		controls.Gas(0);
+		Host.Run(0.02f);
+		Assert.Equal(-0.001f, Scene.Body("Rear").angularVelocity, 4);
 
 		MobileControl mobile = bike.GetComponent<MobileControl>();
 		Input.keyDown = KeyCode.U;

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,11 +11,7 @@ using Xunit;
 /// </summary>
 static class Scene {
 
-	// What the game and the ad stand-in log.
-	public static StringWriter log;
-
 	public static void Load (string name) {
-		Console.SetOut(log = new StringWriter());
 		Engine.Load(name);
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
@@ -59,8 +53,8 @@ static class Scene {
 		g.rider = Host.Add<Image>("Rider preview");
 		g.wheelsImgs = g.backwheelImgs = g.bikeImgs = g.riderImgs = g.suspImgs = g.axImgs = Host.Sprites(3);
 		g.storeBar = new GameObject("Store bar");
-		g.yesno = new GameObject("Yes no") { active = false };
-		g.notenaf = new GameObject("Not enough") { active = false };
+		g.yesno = new GameObject("Yes no");
+		g.notenaf = new GameObject("Not enough");
 		g.bars = Host.Objects(6);
 		g.menuImages = Many<Image>(6);
 		Host.Add<Statistics>("Statistics").x = Many<Text>(30);
@@ -97,7 +91,7 @@ static class Scene {
 		ls.diffMenu = new GameObject("Difficulty menu");
 		ls.pricetxt = Host.Add<Text>("Price");
 		ls.worldYN = new GameObject("World yes no");
-		ls.errorText = new GameObject("Error") { active = false };
+		ls.errorText = new GameObject("Error");
 		return ls;
 	}
 }

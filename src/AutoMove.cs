@@ -11,6 +11,7 @@ public class AutoMove : MonoBehaviour {
 	/// </summary>
 	public static bool moving;
 	public static bool reset;
+	private bool seen;
 
 	// Use this for initialization
 	void Start () {
@@ -20,13 +21,21 @@ public class AutoMove : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(reset){
-			reset = false;
+			seen = true;
 			moving = false;
 			transform.position = startPos;
 		}
 
 		if(moving){
 			transform.Translate(Vector2.right * Time.deltaTime * speed);
+		}
+	}
+
+	// An AutoMove that saw the reset clears it after every AutoMove has seen it.
+	void LateUpdate () {
+		if(seen){
+			seen = false;
+			reset = false;
 		}
 	}
 }

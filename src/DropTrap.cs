@@ -7,9 +7,11 @@ public class DropTrap : MonoBehaviour {
 	private Vector2 pos;
 
 	/// <summary>
-	/// Static flag: setting it resets every drop trap in the scene on their next Update.
+	/// Static flag: setting it resets every drop trap in the scene on their next Update; a trap
+	/// that saw it clears it in LateUpdate, after all of them have seen it.
 	/// </summary>
 	public static bool asd;
+	private bool seen;
 
 	/// <summary>
 	/// The start position is taken in Awake so it exists before any reset request.
@@ -27,8 +29,15 @@ public class DropTrap : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(asd){
-			asd = false;
+			seen = true;
 			Reset();
+		}
+	}
+
+	void LateUpdate () {
+		if(seen){
+			seen = false;
+			asd = false;
 		}
 	}
 

@@ -9,6 +9,7 @@ public class Resetti : MonoBehaviour {
 	private Vector2[] pos;
 
 	public static bool res;
+	private bool seen;
 
 	void Awake () 
 	{
@@ -27,11 +28,20 @@ public class Resetti : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		// The static flag is cleared by the first Resetti to see it, so with several instances
-		// only one resets.
+		// A Resetti that saw the static flag clears it in LateUpdate, so every Resetti sees it
+		// and resets.
 		if (res == true) 
 		{
+			seen = true;
 			StartCoroutine (Reset());
+		}
+	}
+
+	void LateUpdate ()
+	{
+		if (seen == true) 
+		{
+			seen = false;
 			res = false;
 		}
 	}

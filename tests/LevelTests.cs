@@ -93,8 +93,10 @@ public class LevelTests {
 		GameObject bike = Tagged("Bike"), rider = Tagged("Rider"), checkpoint = GameObject.Find("Checkpoint1");
 		Tagged("Startpoint").transform.position = new Vector3(-5, 1);
 		bike.AddComponent<StartPoint>();
-		DropTrap trap = Host.Add<DropTrap>("Trap");
-		trap.rock = Host.Add<Rigidbody2D>("Rock").transform;
+		DropTrap[] traps = Scene.Many<DropTrap>(2);
+		foreach (DropTrap trap in traps) {
+			trap.rock = Host.Add<Rigidbody2D>("Rock").transform;
+		}
 		GameObject doomed = Host.Add<OnColDeath>("Doomed").gameObject;
 		Host.Run(0.04f);
 		Assert.Equal(-5, bike.transform.position.x);
@@ -112,9 +114,11 @@ public class LevelTests {
 		Assert.Same(checkpoint.GetComponent<Checkpoint>().toggled, checkpoint.GetComponent<SpriteRenderer>().sprite);
 		Host.Run(0.04f);
 
-		trap.gameObject.SendMessage("OnTriggerEnter2D", Tagged("Rear").GetComponent<Collider2D>());
-		Assert.False(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
-		trap.rock.position = new Vector3(0, -3);
+		foreach (DropTrap trap in traps) {
+			trap.gameObject.SendMessage("OnTriggerEnter2D", Tagged("Rear").GetComponent<Collider2D>());
+			Assert.False(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
+			trap.rock.position = new Vector3(0, -3);
+		}
 		bike.transform.position = new Vector3(25, 4);
 		bike.GetComponent<Rigidbody2D>().velocity = new Vector2(3, 3);
 		Hit(Tagged("Front"), Tagged("Death"));
@@ -125,8 +129,10 @@ public class LevelTests {
 		Assert.False(bike.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(1, MedalCoins.deathCount);
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalDeaths") * PlayerPrefs.GetInt("Green Lands 1Deaths"));
-		Assert.True(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
-		Assert.Equal(0, trap.rock.position.y);
+		foreach (DropTrap trap in traps) {
+			Assert.True(trap.rock.GetComponent<Rigidbody2D>().isKinematic);
+			Assert.Equal(0, trap.rock.position.y);
+		}
 
 		Host.Add<LastCheckpoint>("Restart button");
 		Host.Run(0.02f);

@@ -70,10 +70,13 @@ public class MechanicsTests {
 		BoxLauncher launcher = Host.Add<BoxLauncher>("Launcher");
 		launcher.box = new GameObject("Box") { tag = "Box" };
 		launcher.pos = new Vector2(3, 4);
-		Resetti resetti = Host.Add<Resetti>("Resetti");
-		resetti.ramps = new[] { Host.Add<Rigidbody2D>("Ramp").transform };
-		AutoMove storm = Host.Add<AutoMove>("Storm");
-		storm.speed = 2;
+		Transform[] ramps = new Transform[2];
+		AutoMove[] storms = Scene.Many<AutoMove>(2);
+		for (int i = 0; i < 2; i++) {
+			ramps[i] = Host.Add<Rigidbody2D>("Ramp" + i).transform;
+			Host.Add<Resetti>("Resetti" + i).ramps = new[] { ramps[i] };
+			storms[i].speed = 2;
+		}
 		Sandstorm7Trig trigger = Host.Add<Sandstorm7Trig>("Storm trigger");
 		Host.Run(0.02f);
 
@@ -84,19 +87,25 @@ public class MechanicsTests {
 		Assert.Equal(4, boxes[1].transform.position.y);
 		Contact(trigger, "OnTriggerEnter2D", "Rider");
 		Host.Run(1f);
-		Assert.Equal(2, storm.transform.position.x, 1);
-		resetti.ramps[0].position = new Vector3(5, 5);
-		resetti.ramps[0].Rotate(new Vector3(0, 0, 90));
+		Assert.Equal(2, storms[1].transform.position.x, 1);
+		foreach (Transform ramp in ramps) {
+			ramp.position = new Vector3(5, 5);
+			ramp.Rotate(new Vector3(0, 0, 90));
+		}
 
 		Contact(GameObject.FindWithTag("Rider").GetComponent<RiderCollision>(), "OnCollisionEnter2D", "Box");
 		Host.Run(0.54f);
-		Assert.Equal(0, storm.transform.position.x);
-		Assert.Equal(0, resetti.ramps[0].position.x);
-		Assert.Equal(1, resetti.ramps[0].rotation.w);
-		Assert.True(resetti.ramps[0].GetComponent<Rigidbody2D>().isKinematic);
+		for (int i = 0; i < 2; i++) {
+			Assert.Equal(0, storms[i].transform.position.x);
+			Assert.Equal(0, ramps[i].position.x);
+			Assert.Equal(1, ramps[i].rotation.w);
+			Assert.True(ramps[i].GetComponent<Rigidbody2D>().isKinematic);
+		}
 		Host.Run(0.12f);
-		Assert.False(resetti.ramps[0].GetComponent<Rigidbody2D>().isKinematic);
-		Assert.Equal(0, storm.transform.position.x);
+		foreach (Transform ramp in ramps) {
+			Assert.False(ramp.GetComponent<Rigidbody2D>().isKinematic);
+		}
+		Assert.Equal(0, storms[1].transform.position.x);
 		Contact(launcher, "OnCollisionEnter2D", "Front");
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Box").Length);
 	}

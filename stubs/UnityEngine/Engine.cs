@@ -35,7 +35,7 @@ namespace UnityEngine {
 			loaded = sceneName;
 		}
 
-		// One frame of the given seconds: Awake, Start, FixedUpdate, Update, coroutines and OnGUI.
+		// One frame of the given seconds: Awake, Start, FixedUpdate, Update, coroutines, LateUpdate and OnGUI.
 		public static void Frame (float seconds) {
 			frame++;
 			Time.deltaTime = seconds * Time.timeScale;
@@ -72,9 +72,11 @@ namespace UnityEngine {
 					Step(r);
 				}
 			}
-			foreach (MonoBehaviour b in all) {
-				if (Runs(b)) {
-					Call(b, "OnGUI");
+			foreach (string message in new[] { "LateUpdate", "OnGUI" }) {
+				foreach (MonoBehaviour b in all) {
+					if (Runs(b)) {
+						Call(b, message);
+					}
 				}
 			}
 			Input.keyDown = KeyCode.None;

@@ -203,9 +203,8 @@ public class SimpleControlVehicle : MonoBehaviour
 
 				foreach(GameObject wheel in wheels){
 					if(wheel.tag == "Rear"){
-					// The rear wheel's spin is set from the body's angular velocity plus
-					// acceleration, not from the wheel's own spin.
-					wheel.GetComponent<Rigidbody2D>().angularVelocity = GetComponent<Rigidbody2D>().angularVelocity + acceleration;
+					// The rear wheel's own spin grows by acceleration each step.
+					wheel.GetComponent<Rigidbody2D>().angularVelocity = wheel.GetComponent<Rigidbody2D>().angularVelocity + acceleration;
 				
 					}
 					//Top speed limiter

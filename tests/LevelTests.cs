@@ -26,7 +26,7 @@ public class LevelTests {
 
 		controls.Gas(1);
 		Host.Run(0.2f);
-		Assert.True(Scene.Body("Rear").angularVelocity > 0);
+		Assert.Equal(10 * 0.15f, Scene.Body("Rear").angularVelocity, 3);
 		Assert.Equal(0, Scene.Body("Front").angularVelocity);
 		Assert.True(bike.GetComponent<AudioSource>().pitch > 1.1f);
 

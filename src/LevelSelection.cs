@@ -192,7 +192,7 @@ public class LevelSelection : MonoBehaviour {
                 // This splits seconds into minutes and seconds, for example 135 seconds becomes
                 // minutes 2 and time 15, shown as "02:15".
                 var minutes = (time - time % 60) / 60;
-                time %= 60;
+                time = (int)(time % 60);
                 times[i].text = "" + minutes.ToString("00") + ":" + time.ToString("00");
                 if(PlayerPrefs.GetInt(worldName[worldCounter] + (i + 1) + " Secret") == 0)
                 {

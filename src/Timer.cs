@@ -25,7 +25,7 @@ public class Timer : MonoBehaviour {
             // The text shows the values computed in the previous frame, e.g. time 125 shows 02:05.
             timer.text = min.ToString("00") + ":" + sec.ToString("00");
 
-            sec = time % 60.0f;
+            sec = (int)(time % 60.0f);
 
             min = (time-(time%60))/60;
             

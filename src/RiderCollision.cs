@@ -8,6 +8,7 @@ public class RiderCollision : MonoBehaviour
 	public GameObject rider;
 	public RiderCollision roc;
 	public static bool norot;
+	bool dying;
 
 	public string lvlname;
 	// Use this for initialization
@@ -83,6 +84,13 @@ public class RiderCollision : MonoBehaviour
 
 	IEnumerator Death ()
 	{
+		// One death at a time: contacts during the respawn wait start no other.
+		if (dying) 
+		{
+			yield break;
+		}
+		dying = true;
+
 		// norot means flipped gravity: gravity becomes -1 and the bike is turned upside down at
 		// the checkpoint.
 		if(norot == false)
@@ -128,9 +136,9 @@ public class RiderCollision : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		
 		bike.GetComponent<Rigidbody2D>().isKinematic = false;
+		dying = false;
 		
-		// Counters and resets run only after the wait, so a second collision during it starts
-		// another death.
+		// Counters and resets run only after the wait.
 		MedalCoins.deathCount ++;
 		CityElevator.i = 1;
 		CityElevator.moving = false;

@@ -3,15 +3,15 @@ using UnityEngine;
 public class AntiGravity : MonoBehaviour {
 
 	private GameObject bike;
-	private GameObject bike1;
-	private GameObject bike2;
+	private GameObject wheel1;
+	private GameObject wheel2;
 	public int i;
 
 	// Use this for initialization
 	void Start () {
 		bike = GameObject.FindGameObjectWithTag("Bike");
-		bike1 = GameObject.FindGameObjectWithTag("Front");
-		bike2 = GameObject.FindGameObjectWithTag("Rear");
+		wheel1 = GameObject.FindGameObjectWithTag("Front");
+		wheel2 = GameObject.FindGameObjectWithTag("Rear");
 	}
 	
 	// Update is called once per frame
@@ -27,14 +27,14 @@ public class AntiGravity : MonoBehaviour {
 		if(col.gameObject.tag == "Front" || col.gameObject.tag == "Rear") {
 			if(i == 0){
 				bike.GetComponent<Rigidbody2D>().gravityScale = -1;
-				bike1.GetComponent<Rigidbody2D>().gravityScale = -1;
-				bike2.GetComponent<Rigidbody2D>().gravityScale = -1;
+				wheel1.GetComponent<Rigidbody2D>().gravityScale = -1;
+				wheel2.GetComponent<Rigidbody2D>().gravityScale = -1;
 			}
 
 			if(i == 1){
 				bike.GetComponent<Rigidbody2D>().gravityScale = 1;
-				bike1.GetComponent<Rigidbody2D>().gravityScale = 1;
-				bike2.GetComponent<Rigidbody2D>().gravityScale = 1;
+				wheel1.GetComponent<Rigidbody2D>().gravityScale = 1;
+				wheel2.GetComponent<Rigidbody2D>().gravityScale = 1;
 			}
 
 			// Both paths increment the stored GravityFlips count.
@@ -49,14 +49,14 @@ public class AntiGravity : MonoBehaviour {
 		if(col.gameObject.tag == "Front" || col.gameObject.tag == "Rear") {
 			if(i == 0){
 				bike.GetComponent<Rigidbody2D>().gravityScale = -1;
-				bike1.GetComponent<Rigidbody2D>().gravityScale = -1;
-				bike2.GetComponent<Rigidbody2D>().gravityScale = -1;
+				wheel1.GetComponent<Rigidbody2D>().gravityScale = -1;
+				wheel2.GetComponent<Rigidbody2D>().gravityScale = -1;
 			}
 			
 			if(i == 1){
 				bike.GetComponent<Rigidbody2D>().gravityScale = 1;
-				bike1.GetComponent<Rigidbody2D>().gravityScale = 1;
-				bike2.GetComponent<Rigidbody2D>().gravityScale = 1;
+				wheel1.GetComponent<Rigidbody2D>().gravityScale = 1;
+				wheel2.GetComponent<Rigidbody2D>().gravityScale = 1;
 			}
 
 			PlayerPrefs.SetInt("GravityFlips", PlayerPrefs.GetInt("GravityFlips")+1);

@@ -10,7 +10,7 @@ public class DropTrap : MonoBehaviour {
 	/// Static flag: setting it resets every drop trap in the scene on their next Update; a trap
 	/// that saw it clears it in LateUpdate, after all of them have seen it.
 	/// </summary>
-	public static bool asd;
+	public static bool reset;
 	private bool seen;
 
 	/// <summary>
@@ -19,7 +19,7 @@ public class DropTrap : MonoBehaviour {
 	void Awake () {
 		pos = rock.transform.position;
 		rock.GetComponent<Rigidbody2D>().isKinematic = true;
-		asd = false;
+		reset = false;
 	}
 	// Use this for initialization
 	void Start () {
@@ -28,7 +28,7 @@ public class DropTrap : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(asd){
+		if(reset){
 			seen = true;
 			Reset();
 		}
@@ -37,7 +37,7 @@ public class DropTrap : MonoBehaviour {
 	void LateUpdate () {
 		if(seen){
 			seen = false;
-			asd = false;
+			reset = false;
 		}
 	}
 

@@ -119,7 +119,7 @@ public class RiderCollision : MonoBehaviour
 		bike.transform.position = vec;
 		
 		BoxLauncher.can = true;
-		DropTrap.asd = true;
+		DropTrap.reset = true;
 		
 		wheel1.GetComponent<Rigidbody2D>().velocity = new Vector3 (0, 0, 0);
 		wheel2.GetComponent<Rigidbody2D>().velocity = new Vector3 (0, 0, 0);

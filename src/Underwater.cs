@@ -4,9 +4,6 @@ public class Underwater : MonoBehaviour {
     GameObject bike;
 
     Rigidbody2D rb;
-
-    Vector2 velo;
-    float y, x;
 	// Use this for initialization
 	void Start () {
         bike = GameObject.FindGameObjectWithTag("Bike");
@@ -25,9 +22,9 @@ public class Underwater : MonoBehaviour {
             // time; this assumes a base step of 0.02.
             Time.timeScale = 0.5f;
             Time.fixedDeltaTime = 0.02f * Time.timeScale;
-            // Doubling the count makes the timer track real seconds while the game runs at half
-            // speed.
-            Timer.counter = 2;
+            // Doubling the multiplier makes the timer track real seconds while the game runs at
+            // half speed.
+            Timer.multiplier = 2;
             PlayerPrefs.SetInt("Swimming", PlayerPrefs.GetInt("Swimming") + 1);
         }
         
@@ -43,14 +40,11 @@ public class Underwater : MonoBehaviour {
 
                
 
-                velo = rb.velocity;
-                x = velo.x;
-                y = velo.y;
                 // On leaving, the bike keeps a quarter of its velocity, e.g. (8, 4) becomes (2,
                 // 1).
-                rb.velocity = new Vector2(x / 4, y / 4);
+                rb.velocity = new Vector2(rb.velocity.x / 4, rb.velocity.y / 4);
 
-                Timer.counter = 1;
+                Timer.multiplier = 1;
             }
         }
         

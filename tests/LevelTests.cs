@@ -191,7 +191,7 @@ public class LevelTests {
 		water.SendMessage("OnTriggerExit2D", Tagged("Rider").GetComponent<Collider2D>());
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(2, Scene.Body("Bike").velocity.x);
-		Assert.Equal(1, Timer.counter);
+		Assert.Equal(1, Timer.multiplier);
 	}
 
 	[Fact]

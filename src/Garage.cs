@@ -138,29 +138,29 @@ public class Garage : MonoBehaviour {
             bikeowned[i] = PlayerPrefs.GetInt("Bike" + i + "Owned");
         }
 
-        for (int x = 0; x < outfitname.Length; x++)
+        for (int i = 0; i < outfitname.Length; i++)
         {
-            outfitowned[x] = PlayerPrefs.GetInt("Outfit" + x + "Owned");
+            outfitowned[i] = PlayerPrefs.GetInt("Outfit" + i + "Owned");
         }
 
-        for (int y = 0; y < wheelname.Length; y++)
+        for (int i = 0; i < wheelname.Length; i++)
         {
-            wheelowned[y] = PlayerPrefs.GetInt("Wheel" + y + "Owned");
+            wheelowned[i] = PlayerPrefs.GetInt("Wheel" + i + "Owned");
         }
 
-        for (int z = 0; z < trailname.Length; z++)
+        for (int i = 0; i < trailname.Length; i++)
         {
-            trailowned[z] = PlayerPrefs.GetInt("Trail" + z + "Owned");
+            trailowned[i] = PlayerPrefs.GetInt("Trail" + i + "Owned");
         }
 
-        for (int ad = 0; ad < flagname.Length; ad++)
+        for (int i = 0; i < flagname.Length; i++)
         {
-            flagowned[ad] = PlayerPrefs.GetInt("Flag" + ad + "Owned");
+            flagowned[i] = PlayerPrefs.GetInt("Flag" + i + "Owned");
         }
 
-        for (int @as = 0; @as < enginename.Length; @as++)
+        for (int i = 0; i < enginename.Length; i++)
         {
-            engineowned[@as] = PlayerPrefs.GetInt("Engine" + @as + "Owned");
+            engineowned[i] = PlayerPrefs.GetInt("Engine" + i + "Owned");
         }
 
     }
@@ -618,8 +618,7 @@ public class Garage : MonoBehaviour {
         // by GameObject name, so a "Statistics" object with that component must exist in the
         // scene.
         GetOwned();
-        Statistics x = GameObject.Find("Statistics").GetComponent<Statistics>();
-        x.GetStats();
+        GameObject.Find("Statistics").GetComponent<Statistics>().GetStats();
     }
     //On we do not buy
     public void DontBuy()

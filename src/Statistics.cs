@@ -13,13 +13,12 @@ public class Statistics : MonoBehaviour
 	int platinum;
 	int secrets;
 	int hc, insane, lege;
-	int temp1, temp2, temp3, temp4, temp5;
 
 
 
 	float time;
 	float hours, minutes, days;
-	string taim;
+	string timePlayed;
 	
 	
 	// Use this for initialization
@@ -46,13 +45,13 @@ public class Statistics : MonoBehaviour
 		
 		if (time < 60)
 		{
-			taim = "< 1 Minute";
+			timePlayed = "< 1 Minute";
 		}
 
 		else 
 		{
 			// Shown as days:hours:minutes, e.g. 93600 s gives "01:02:00".
-			taim = "" + days.ToString("00") + ":" + (hours % 24).ToString ("00") + ":" + (minutes % 60).ToString ("00");
+			timePlayed = "" + days.ToString("00") + ":" + (hours % 24).ToString ("00") + ":" + (minutes % 60).ToString ("00");
 		}
 
 		GetMedals ();
@@ -67,7 +66,6 @@ public class Statistics : MonoBehaviour
 						// Completed, Secret and the difficulty keys are added as they are stored,
 						// so each is expected to be 0 or 1.
 						compl += PlayerPrefs.GetInt ("Green Lands " + i + " Completed");
-						temp1 = PlayerPrefs.GetInt ("Green Lands " + i + " Medal");
 						secrets += PlayerPrefs.GetInt ("Green Lands " + i + " Secret");
 						hc += PlayerPrefs.GetInt ("Green Lands " + i + " Heroic");
 						insane += PlayerPrefs.GetInt ("Green Lands " + i + " Insane");
@@ -76,7 +74,7 @@ public class Statistics : MonoBehaviour
 						// A medal value of n counts as one of every medal up to rank n, so a gold
 						// (4) also adds loser, bronze and silver; 0 or values above 5 count
 						// nothing.
-						switch (temp1) 
+						switch (PlayerPrefs.GetInt ("Green Lands " + i + " Medal")) 
 						{
 						case 1:
 							loser ++;
@@ -106,13 +104,12 @@ public class Statistics : MonoBehaviour
 						}
 
 						compl += PlayerPrefs.GetInt ("Sandstorm " + i + " Completed");
-						temp2 = PlayerPrefs.GetInt ("Sandstorm " + i + " Medal");
 						secrets += PlayerPrefs.GetInt ("Sandstorm " + i + " Secret");
 						hc += PlayerPrefs.GetInt ("Sandstorm " + i + " Heroic");
 						insane += PlayerPrefs.GetInt ("Sandstorm " + i + " Insane");
 						lege += PlayerPrefs.GetInt ("Sandstorm " + i + " Legendary");
 
-						switch (temp2) 
+						switch (PlayerPrefs.GetInt ("Sandstorm " + i + " Medal")) 
 						{
 						case 1:
 							loser ++;
@@ -142,13 +139,12 @@ public class Statistics : MonoBehaviour
 						}
 
 						compl += PlayerPrefs.GetInt ("Space Station " + i + " Completed");
-						temp3 = PlayerPrefs.GetInt ("Space Station " + i + " Medal");
 						secrets += PlayerPrefs.GetInt ("Space Station " + i + " Secret");
 						hc += PlayerPrefs.GetInt ("Space Station " + i + " Heroic");
 						insane += PlayerPrefs.GetInt ("Space Station " + i + " Insane");
 						lege += PlayerPrefs.GetInt ("Space Station " + i + " Legendary");
 
-						switch (temp3) 
+						switch (PlayerPrefs.GetInt ("Space Station " + i + " Medal")) 
 						{
 						case 1:
 							loser ++;
@@ -178,13 +174,12 @@ public class Statistics : MonoBehaviour
 						}
 						
 						compl += PlayerPrefs.GetInt ("Orange Mountains " + i + " Completed");
-						temp4 = PlayerPrefs.GetInt ("Orange Mountains " + i + " Medal");
 						secrets += PlayerPrefs.GetInt ("Orange Mountains " + i + " Secret");
 						hc += PlayerPrefs.GetInt ("Orange Mountains " + i + " Heroic");
 						insane += PlayerPrefs.GetInt ("Orange Mountains " + i + " Insane");
 						lege += PlayerPrefs.GetInt ("Orange Mountains " + i + " Legendary");
 
-						switch (temp4) 
+						switch (PlayerPrefs.GetInt ("Orange Mountains " + i + " Medal")) 
 						{
 						case 1:
 							loser ++;
@@ -214,13 +209,12 @@ public class Statistics : MonoBehaviour
 						}
 
 						compl += PlayerPrefs.GetInt ("Winterspring " + i + " Completed");
-						temp5 = PlayerPrefs.GetInt ("Winterspring " + i + " Medal");
 						secrets += PlayerPrefs.GetInt ("Winterspring " + i + " Secret");
 						hc += PlayerPrefs.GetInt ("Winterspring " + i + " Heroic");
 						insane += PlayerPrefs.GetInt ("Winterspring " + i + " Insane");
 						lege += PlayerPrefs.GetInt ("Winterspring " + i + " Legendary");
 
-						switch (temp5) 
+						switch (PlayerPrefs.GetInt ("Winterspring " + i + " Medal")) 
 						{
 						case 1:
 							loser ++;
@@ -268,7 +262,7 @@ public class Statistics : MonoBehaviour
 		x[6].text = "Times in 0-Gravity: " + PlayerPrefs.GetInt ("ZeroGravity");
 		x[7].text = "Times swimming: " + PlayerPrefs.GetInt ("Swimming");
 		x[8].text = "Times Teleported: " + PlayerPrefs.GetInt ("Teleports");
-		x[9].text = "Time Played: " + taim;
+		x[9].text = "Time Played: " + timePlayed;
 		
 		x[10].text = "Deaths: " + PlayerPrefs.GetInt ("TotalDeaths");
 		x[11].text = "Death by Ground: " + PlayerPrefs.GetInt ("GroundDeaths");

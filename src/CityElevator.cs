@@ -26,9 +26,9 @@ public class CityElevator : MonoBehaviour {
 	private GameObject bike;
 
 	/// <summary>
-	/// Any script setting i to 1 snaps the elevator back to its start on the next frame.
+	/// Any script setting reset to 1 snaps the elevator back to its start on the next frame.
 	/// </summary>
-	public static int i;
+	public static int reset;
 	
 	void Start(){
 		moving = false;
@@ -46,8 +46,8 @@ public class CityElevator : MonoBehaviour {
 		tarPos = stops[counter].transform.position;
 
 
-		if(i == 1){
-			i = 0;
+		if(reset == 1){
+			reset = 0;
 			elevator.transform.position = startPos;
 		}
 	

@@ -8,7 +8,7 @@ public class PortableController : MonoBehaviour
 	public GameObject[] normal;
 	public GameObject[] reversed;
 
-	int y;
+	int layout;
 
 	// Use this for initialization
 	void Start () 
@@ -16,7 +16,7 @@ public class PortableController : MonoBehaviour
 		// Needs an object tagged Bike with MobileControl in the scene, or Start fails.
 		bike = GameObject.FindWithTag("Bike");
 		mc = bike.GetComponent <MobileControl> ();
-		y = PlayerPrefs.GetInt ("ControlLayout");
+		layout = PlayerPrefs.GetInt ("ControlLayout");
 
 		GetLayout ();
 
@@ -26,7 +26,7 @@ public class PortableController : MonoBehaviour
 	{
 		// Layout 1 hides the reversed set and layout 0 hides the normal set; other values show
 		// both.
-		if (y == 1) 
+		if (layout == 1) 
 		{
 			reversed[0].active = false;
 			reversed[1].active = false;
@@ -34,7 +34,7 @@ public class PortableController : MonoBehaviour
 			reversed[3].active = false;
 		}
 
-		if (y == 0) 
+		if (layout == 0) 
 		{
 			normal[0].active = false;
 			normal[1].active = false;

@@ -140,7 +140,7 @@ public class RiderCollision : MonoBehaviour
 		
 		// Counters and resets run only after the wait.
 		MedalCoins.deathCount ++;
-		CityElevator.i = 1;
+		CityElevator.reset = 1;
 		CityElevator.moving = false;
 		
 		Resetti.res = true;

@@ -100,7 +100,7 @@ public class WheelCollision : MonoBehaviour {
 				
 				// These counters and reset flags change only after the 0.5 second wait.
 				MedalCoins.deathCount++;
-				CityElevator.i = 1;
+				CityElevator.reset = 1;
 				CityElevator.moving = false;
 				Resetti.res = true;
 				AutoMove.reset = true;

@@ -168,7 +168,7 @@ public class MechanicsTests {
 		Assert.Equal(2, elevator.transform.position.y, 1);
 		Assert.False(CityElevator.moving);
 
-		CityElevator.i = 1;
+		CityElevator.reset = 1;
 		Host.Run(0.02f);
 		Assert.Equal(0, elevator.transform.position.y);
 	}

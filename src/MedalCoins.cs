@@ -11,7 +11,7 @@ public class MedalCoins : MonoBehaviour {
 
 	public static int medalCounter;
 	
-	public static string medall;
+	public static string medalName;
 
 
 	
@@ -29,31 +29,31 @@ public class MedalCoins : MonoBehaviour {
 			deaths.text = deathCount + " Deaths";
 			medal.sprite = medals[0];
 			medalCounter = 5;
-			medall = "PLATINUM";
+			medalName = "PLATINUM";
 		}
 		if(deathCount > 0 && deathCount <= 5){ // When deathCount is >0 and <=5, set deathTxt to deathCount, then add the word Deaths next to it
 			deaths.text = deathCount + " Deaths";
 			medal.sprite = medals[1];
 			medalCounter = 4;
-			medall = "GOLD";
+			medalName = "GOLD";
 		}
 		if(deathCount > 5 && deathCount <= 15){ // When deathCount is >5 and <=15, set deathTxt to deathCount, then add the word Deaths next to it
 			deaths.text = deathCount + " Deaths";
 			medal.sprite = medals[2];
 			medalCounter = 3;
-			medall = "SILVER";
+			medalName = "SILVER";
 		}
 		if(deathCount > 15 && deathCount <= 30){ // When deathCount is >15 and <=30, set deathTxt to deathCount, then add the word Deaths next to it
 			deaths.text = deathCount + " Deaths";
 			medal.sprite = medals[3];
 			medalCounter = 2;
-			medall = "BRONZE";
+			medalName = "BRONZE";
 		}
 		if(deathCount > 30){ // When deathCount is >30, set deathTxt to deathCount, then add the word Deaths next to it
 			deaths.text = deathCount + " Deaths";
 			medal.sprite = medals[4];
 			medalCounter = 1;
-			medall = "NONE";
+			medalName = "NONE";
 		}
 		
 	}

@@ -61,7 +61,6 @@ public class SimpleControlVehicle : MonoBehaviour
 		}
 	}
 	void GetSound(){
-		string selectedMotorSound = PlayerPrefs.GetString("MotorSound");
 		// The garage saves the equipped engine under "Engine"; a missing key reads as 0 and loads
 		// "Motor", and any value outside 0 to 2 keeps the inspector clip.
 		switch (PlayerPrefs.GetInt("Engine")){

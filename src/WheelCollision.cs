@@ -82,9 +82,9 @@ public class WheelCollision : MonoBehaviour {
 				
 				BoxLauncher.can = true;
 				DropTrap.reset = true;
-				wheel1.GetComponent<Rigidbody2D>().velocity = new Vector3(0,0,0);
-				wheel2.GetComponent<Rigidbody2D>().velocity = new Vector3(0,0,0);
-				bike.GetComponent<Rigidbody2D>().velocity = new Vector3(0,0,0);
+				wheel1.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+				wheel2.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+				bike.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 				
 				
 				wheel1.GetComponent<Rigidbody2D>().angularVelocity = 0;

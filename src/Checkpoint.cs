@@ -27,7 +27,7 @@ public class Checkpoint : MonoBehaviour {
 
 	void OnTriggerEnter2D (Collider2D col){
 		if(!isOn){
-			// Front, Rider and Back tags activate it; no shown code uses the Back tag.
+			// Front, Rider and Back tags activate it.
 			if(col.gameObject.tag == "Front" || col.gameObject.tag == "Rider" || col.gameObject.tag == "Back") {
 				// The checkpoint only activates once enough coins are held; it can be reached
 				// again later.

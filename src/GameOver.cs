@@ -93,13 +93,13 @@ public class GameOver : HideAds {
 		}
 	}
 	
-	public void GameOuver(){ // Creates a function that we can call to run the GameOuver scene
+	public void GameOuver(){ // Creates a function that we can call to run the GameOver scene
 		bike.GetComponent<HideAds>().ShowInte();
 		audiosrc.mute = true;
 		worldText.text = ""+PlayerPrefs.GetString("WorldName");
 		levelText.text = "Level " +PlayerPrefs.GetInt("LevelNro");
 
-		panel.transform.localPosition = new Vector3(0f, 0f); // Moves the GameOuver panel to screen
+		panel.transform.localPosition = new Vector3(0f, 0f); // Moves the GameOver panel to screen
 		bike.GetComponent<Rigidbody2D>().isKinematic = true;
 
 		medal = MedalCoins.medalCounter;

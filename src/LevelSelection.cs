@@ -170,7 +170,7 @@ public class LevelSelection : MonoBehaviour {
     {
         for (int i = 0; i < 9; i++)
         {
-            // Level keys join the world name and the 1-based level number, such as "Green Lands1
+            // Level keys join the world name and the 1-based level number, such as "Green Lands 1
             // Unlocked" style names built from worldName. The medal pref indexes medals, so it
             // must stay within that array.
             if(PlayerPrefs.GetInt("" + worldName[worldCounter] + (i+1) + " Unlocked") == 0)
